@@ -290,7 +290,7 @@ namespace CubeTapeManager3
             for (int i = 0; i < _rx_pkt.MessageLength-2; i++)   //note len -2 to remove trailing crlf chars
             {
                 byte b = _rx_pkt.GetByte();
-                response += Convert.ToChar(b).ToString();
+                response += System.Convert.ToChar(b).ToString();
             }
             return fail;
         }

@@ -136,8 +136,8 @@ namespace CubeTapeManager3 {
                 case Field.SeparatorLF: return "{lf}";
 
                 case Field.SeparatorID1: return "ID1=";
-                case Field.SeparatorID2: return "ID1=";
-                case Field.SeparatorID3: return "ID1=";
+                case Field.SeparatorID2: return "ID2=";
+                case Field.SeparatorID3: return "ID3=";
                 case Field.SeparatorLength: return "LL=";
                 case Field.SeparatorWidth: return "WW=";
                 case Field.SeparatorHeight: return "HH=";

@@ -127,6 +127,7 @@ namespace CubeTapeManager3
         internal Button ReadBatchMemoryButton;
         internal Button ClearBatchMemoryButton;
         internal Button ClearAlibiMemoryButton;
+        internal Button WriteBatchMemoryButton;
         private Label label36;
         private GroupBox DiagnosticsGroupBox;
         private CheckBox DiagsEnabledCheckBox;
@@ -587,6 +588,11 @@ namespace CubeTapeManager3
             }
             AlibiMemoryManager.GetAlibiMemoryManager().ReadBatchMemory(readAll);
         }
+
+        private void WriteBatchMemoryButton_Click(object sender, EventArgs e)
+        {
+            AlibiMemoryManager.GetAlibiMemoryManager().WriteBatchMemory();
+        }
         private bool BatchData_ConfirmReadAll()
         {
 
@@ -830,6 +836,7 @@ namespace CubeTapeManager3
             this.ReadBatchMemoryButton = new Button();
             this.ClearBatchMemoryButton = new Button();
             this.ClearAlibiMemoryButton = new Button();
+            this.WriteBatchMemoryButton = new Button();
             this.label36 = new Label();
             this.DiagnosticsGroupBox = new GroupBox();
             this.DiagsEnabledCheckBox = new CheckBox();
@@ -1974,6 +1981,7 @@ namespace CubeTapeManager3
             this.AdvancedTabPage.Controls.Add(this.ReadBatchMemoryButton);
             this.AdvancedTabPage.Controls.Add(this.ClearBatchMemoryButton);
             this.AdvancedTabPage.Controls.Add(this.ClearAlibiMemoryButton);
+            this.AdvancedTabPage.Controls.Add(this.WriteBatchMemoryButton);
             this.AdvancedTabPage.Controls.Add(this.label36);
             this.AdvancedTabPage.Controls.Add(this.DiagnosticsGroupBox);
             this.AdvancedTabPage.Controls.Add(this.label37);
@@ -2184,6 +2192,15 @@ namespace CubeTapeManager3
             this.ClearAlibiMemoryButton.TabIndex = 23;
             this.ClearAlibiMemoryButton.Text = "Clear Alibi Memory";
             this.ClearAlibiMemoryButton.Click += new EventHandler(this.ClearAlibiMemoryButton_Click);
+            // 
+            // WriteBatchMemoryButton
+            // 
+            this.WriteBatchMemoryButton.Location = new Point(133, 346);
+            this.WriteBatchMemoryButton.Name = "WriteBatchMemoryButton";
+            this.WriteBatchMemoryButton.Size = new Size(119, 23);
+            this.WriteBatchMemoryButton.TabIndex = 24;
+            this.WriteBatchMemoryButton.Text = "Write Batch Memory";
+            this.WriteBatchMemoryButton.Click += new EventHandler(this.WriteBatchMemoryButton_Click);
             // 
             // label36
             // 

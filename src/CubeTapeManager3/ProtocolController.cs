@@ -52,6 +52,7 @@ namespace CubeTapeManager3
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
             //try the saved port first.
+            _prot_engine.Open(false);
             fw_ver = ReadFirmwareVersion();
             if (fw_ver != "")
             {

@@ -69,6 +69,26 @@ namespace CubeTapeManager3
 		};
 
         public const int MaxNameLength = 16;
+
+        // Customisation values of a task's steps. The low byte of a value with OutputDataSetMask
+        // set is the data format id; the "step off" values are all 0xFFFF.
+        public const ushort ProgramIDMask = 0x00FF;
+        public const ushort OutputDataSetMask = 0x8000;
+        public const ushort RecordBatchMask = 0x4000;
+        public const ushort DimensionMeasureEnableMask = 0x0001;
+        public const ushort DimensionMeasureVolumeMask = 0x0100;
+        public const ushort DimensionMeasureDimWeightMask = 0x0200;
+        public const ushort DimensionMeasureConfirmMask = 0x0400;
+        public const ushort OperatorHasOperatorIDMask = 0x0001;
+        public const ushort ScanCountMask = 0xFFFF;
+        public const ushort ScanMeasureMask = 0xFFFF;
+        public const ushort EnterQuantityMask = 0xFFFF;
+        public const ushort GetWeightMask = 0xFFFF;
+        public const ushort DimensionScanMask = 0xFFFF;
+        public const ushort OperatorMask = 0xFFFF;
+        public const ushort GetMAWBNoScanMask = 0xFFFF;
+        public const ushort RecordWeighMeasureReadNoScanMask = 0xFFFF;
+        public const ushort DRAVARIOScanMask = 0xFFFF;
 		[DataMember]
 		public Step ID;
 		private string _Name;

@@ -136,6 +136,13 @@ namespace CubeTapeManager3
         [System.ComponentModel.Description("}}")]
         SeparatorCustomEnd = 129,
 
+        /// <summary>
+        /// Null ends a format read from the device and is kept; NotDefined (0xFF) ends it and is not.
+        /// </summary>
+        Null = 0,
+
+        NotDefined = 0xFF,
+
         SeparatorLast = 130
 
     }
