@@ -39,10 +39,14 @@ namespace ELRITRA
             return bytes;
         }
 
+        /// <summary>
+        /// The frame as hex bytes; a received frame as far as it was stored (its ETX is not).
+        /// </summary>
         public override string ToString()
         {
-            var sb = new StringBuilder(Length * 3);
-            for (int i = 0; i < Length; i++)
+            int count = (_pkt_length > 0) ? Math.Min(_pkt_length, _pkt_buff.Length) : Length;
+            var sb = new StringBuilder(count * 3);
+            for (int i = 0; i < count; i++)
             {
                 sb.AppendFormat("{0:X2} ", _pkt_buff[i]);
             }

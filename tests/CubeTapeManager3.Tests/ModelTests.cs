@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CubeTapeManager3.Tests
+{
+    /// <summary>
+    /// The rules under the jobs that need no device: data format text, batch file lines and the
+    /// configuration file.
+    /// </summary>
+    public class ModelTests
+    {
+        [Fact]
+        public void FormatTextShowsFieldsSeparatorsAndCustomText()
+        {
+            var dfd = new DataFormatDefinition(3, new List<Field> {
+                Field.Barcode, Field.SeparatorCustom, (Field)'#', (Field)'-', Field.SeparatorCustomEnd,
+                Field.Length, Field.SeparatorID2, Field.SeparatorID3, Field.End, Field.Width });
+
+            Assert.Equal("Barcode {{#-}}Length {ID2=} {ID3=} ", dfd.FormatToString());
+            Assert.Equal("BC11111#-1170ID2=ID3=", dfd.FormatToExampleString());
+        }
+
+        [Fact]
+        public void BatchFileLineParsesIntoARecord()
+        {
+            var rec = new MeasureRecord("7,20240305090702,Op1,BC1,BC2,,1170,1170,560,3,12.35 kg,");
+            Assert.Equal(7, rec.Number);
+            Assert.Equal(new DateTime(2024, 3, 5, 9, 7, 2), rec.TimeStamp);
+            Assert.Equal(new[] { "BC1", "BC2", "" }, rec.Barcode);
+            Assert.Equal(560, rec.Height);
+            Assert.Equal(3, rec.Pieces);
+            Assert.Equal("12.35 kg", rec.Weight);
+
+            Assert.Equal(new DateTime(), new MeasureRecord("8,not a date,,,,,0,0,0,0,,").TimeStamp);
+            Assert.Throws<IndexOutOfRangeException>(() => new MeasureRecord("9,20240305090702,Op1"));
+        }
+
+        [Fact]
+        public void UnreadableConfigurationFileIsRefused()
+        {
+            string fname = Path.GetTempFileName();
+            File.WriteAllText(fname, "<Configuration>not a configuration");
+            bool warned = false;
+            UI.When("Read Configuration File Failed", f => { warned = true; f.Close(); });
+
+            Assert.False(CubeTapeConfiguration.GetCubeTapeConfiguration().Load(fname));
+            Assert.True(warned);
+            File.Delete(fname);
+            Assert.True(CubeTapeConfiguration.GetCubeTapeConfiguration().Load(CubeTapeConfiguration.DefaultConfigFname));
+        }
+    }
+}
