@@ -18,9 +18,6 @@ rm -f "$port"
 socat PTY,link="$port",raw,echo=0 EXEC:"mono $device" &
 socat_pid=$!
 for _ in $(seq 50); do [ -e "$port" ] && break; sleep 0.1; done
-# Holds the pseudo-terminal open, so the device stays up while the program closes and reopens it.
-sleep infinity <"$port" &
-holder_pid=$!
-trap 'kill $holder_pid $socat_pid 2>/dev/null || true' EXIT
+trap 'kill $socat_pid 2>/dev/null || true' EXIT
 
-LD_PRELOAD="$preload" MONO_IOMAP=all mono CubeTapeManager3.exe "$@"
+LD_PRELOAD="$preload" mono CubeTapeManager3.exe "$@"

@@ -19,7 +19,6 @@ namespace CubeTapeManager3.Tests
     {
         public const string Port = "COM1";
         private readonly Process _socat;
-        private readonly Process _holder;
 
         static StandInDevice()
         {
@@ -36,14 +35,12 @@ namespace CubeTapeManager3.Tests
             {
                 Thread.Sleep(50);
             }
-            // Keeps the pseudo-terminal open while the program closes and reopens its port.
-            _holder = Process.Start(new ProcessStartInfo("bash", string.Format("-c \"exec sleep 600 < {0}\"", Port)) { UseShellExecute = false });
         }
 
         public void Dispose()
         {
             STXETX_Prot.GetProt().Close();
-            foreach (Process p in new[] { _holder, _socat })
+            foreach (Process p in new[] { _socat })
             {
                 try { p.Kill(); p.WaitForExit(2000); } catch (InvalidOperationException) { }
             }
