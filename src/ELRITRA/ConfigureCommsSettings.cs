@@ -48,7 +48,7 @@ namespace ELRITRA
             }
         }
 
-        private Label AddRow(string text, ComboBox box, int row)
+        private void AddRow(string text, ComboBox box, int row)
         {
             Label label = new Label();
             label.Location = new System.Drawing.Point(12, 15 + row * 28);
@@ -59,7 +59,6 @@ namespace ELRITRA
             box.TabIndex = row;
             this.Controls.Add(label);
             this.Controls.Add(box);
-            return label;
         }
 
         private void InitializeComponent()
@@ -72,6 +71,11 @@ namespace ELRITRA
             this.OKButton = new System.Windows.Forms.Button();
             this.CancelButton_ = new System.Windows.Forms.Button();
             this.SuspendLayout();
+            this.PortComboBox.Name = "PortComboBox";
+            this.BaudRateComboBox.Name = "BaudRateComboBox";
+            this.DataBitsComboBox.Name = "DataBitsComboBox";
+            this.ParityComboBox.Name = "ParityComboBox";
+            this.StopBitsComboBox.Name = "StopBitsComboBox";
             this.BaudRateComboBox.Items.AddRange(new object[] { "9600", "19200", "38400", "57600", "115200" });
             this.DataBitsComboBox.Items.AddRange(new object[] { "7", "8" });
             this.ParityComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;

@@ -40,6 +40,26 @@ namespace CubeTapeManager3.Tests
         }
 
         [Fact]
+        public void CommSettingsDialogChangesThePortAndReopensIt()
+        {
+            using (new StandInDevice())
+            {
+                ELRITRA.STXETX_Prot engine = ELRITRA.STXETX_Prot.GetProt();
+                engine.SetCommPortName(StandInDevice.Port);
+                foreach (string baud in new[] { "19200", "38400" })
+                {
+                    UI.When("ConfigureCommsSettings", f =>
+                    {
+                        UI.Find<System.Windows.Forms.ComboBox>(f, "BaudRateComboBox").Text = baud;
+                        UI.Click(f, "OKButton");
+                    });
+                    Assert.True(engine.ConfigureCommPort());
+                    Assert.Equal("COM1:" + baud + ",8,None,1(Open)", engine.GetCommPortSettings(true));
+                }
+            }
+        }
+
+        [Fact]
         public void WhatTheDeviceDoesNotHoldIsAFailedRead()
         {
             using (new StandInDevice())
