@@ -1,7 +1,7 @@
 // Stand-in for the CubeTape device's memory, NOT the real firmware: settings 1..37, data formats
 // 1..20, the workflow menu and tasks 1..10, batch records 1..599 and the alibi list, kept in memory
 // while the program runs. Each request is answered from that memory in the layout the
-// CubeTape Manager's decoders read (see /work/shared/PROTOCOL.md).
+// CubeTape Manager's decoders read (ControllerMessage.cs, CubeTapeSetting.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
