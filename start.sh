@@ -18,6 +18,6 @@ rm -f "$port"
 socat PTY,link="$port",raw,echo=0 EXEC:"mono $device" &
 socat_pid=$!
 for _ in $(seq 50); do [ -e "$port" ] && break; sleep 0.1; done
-trap 'kill $socat_pid 2>/dev/null || true' EXIT
+trap 'kill $socat_pid 2>/dev/null; wait $socat_pid 2>/dev/null || true' EXIT
 
 LD_PRELOAD="$preload" mono CubeTapeManager3.exe "$@"

@@ -68,8 +68,6 @@ namespace System.Management
             this.objects = objects;
         }
 
-        public int Count { get { return objects.Count; } }
-
         public IEnumerator<ManagementObject> GetEnumerator() { return objects.GetEnumerator(); }
 
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }

@@ -88,7 +88,7 @@ namespace CubeTapeManager3.Dialogs
 		{
 			// The box's MaxLength already keeps the text within MaxCustomFieldSeperatorLength.
 			string text = CustomTextBox.Text;
-			if ( text.Length == 0 || text.Length > DataFormatDefinition.MaxCustomFieldSeperatorLength )
+			if ( text.Length == 0 )
 				return;
 			List<Field> entries = new List<Field> { Field.SeparatorCustom };
 			foreach ( char c in text )

@@ -48,7 +48,7 @@ namespace CubeTapeManager3.Dialogs
 			ELRITRA.Convert.UpdateProductName( this.Controls, null );
 			this.Text = ELRITRA.Convert.ToProdName( this.Text );
 
-			_DataFormatDefinitions = dfd_list ?? new List<DataFormatDefinition>();
+			_DataFormatDefinitions = dfd_list;
 			_Customisations = new List<KeyValuePair<WorkflowStep.Step,ushort>>( task.Customisations );
 
 			NameLabel.Text = string.Format( "{0}   (ID {1})", task.Name, task.ID );
