@@ -20,8 +20,6 @@ namespace CubeTapeManager3
         public BarcodeGeneratorForm()
         {
             InitializeComponent();
-            ELRITRA.Convert.UpdateProductName(this.Controls, null);
-            this.Text = ELRITRA.Convert.ToProdName(this.Text);
         }
 
         private void GenerateButton_Click(object sender, EventArgs e)
@@ -35,7 +33,9 @@ namespace CubeTapeManager3
             BarcodeWriter writer = new BarcodeWriter();
             writer.Format = BarcodeFormat.CODE_128;
             writer.Options = new EncodingOptions { Width = BarcodePictureBox.Width, Height = BarcodePictureBox.Height, Margin = 10 };
-            BarcodePictureBox.Image = writer.Write(AddressTextBox.Text);
+            // Mono's libgdiplus draws no 24bpp bitmap, which ZXing returns, into a window; a
+            // 32bpp copy is drawn.
+            BarcodePictureBox.Image = new System.Drawing.Bitmap(writer.Write(AddressTextBox.Text));
         }
 
         private void InitializeComponent()

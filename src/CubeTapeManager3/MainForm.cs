@@ -2195,9 +2195,9 @@ namespace CubeTapeManager3
             // 
             // WriteBatchMemoryButton
             // 
-            this.WriteBatchMemoryButton.Location = new Point(133, 346);
+            this.WriteBatchMemoryButton.Location = new Point(133, 345);
             this.WriteBatchMemoryButton.Name = "WriteBatchMemoryButton";
-            this.WriteBatchMemoryButton.Size = new Size(119, 23);
+            this.WriteBatchMemoryButton.Size = new Size(119, 27);
             this.WriteBatchMemoryButton.TabIndex = 24;
             this.WriteBatchMemoryButton.Text = "Write Batch Memory";
             this.WriteBatchMemoryButton.Click += new EventHandler(this.WriteBatchMemoryButton_Click);

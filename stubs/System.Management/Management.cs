@@ -22,8 +22,7 @@ namespace System.Management
         /// <summary>One object per serial port of this machine, with Manufacturer and Caption.</summary>
         public ManagementObjectCollection Get()
         {
-            if (query.IndexOf(PortsClassGuid, StringComparison.OrdinalIgnoreCase) < 0
-                && query.IndexOf("Win32_SerialPort", StringComparison.OrdinalIgnoreCase) < 0)
+            if (query.IndexOf(PortsClassGuid, StringComparison.OrdinalIgnoreCase) < 0)
                 throw new NotSupportedException("This System.Management stand-in only answers serial port queries: " + query);
 
             var ports = new List<ManagementObject>();
@@ -88,7 +87,7 @@ namespace System.Management
             get
             {
                 object value;
-                return properties.TryGetValue(propertyName, out value) && value != null ? value : "";
+                return properties.TryGetValue(propertyName, out value) ? value : "";
             }
         }
     }

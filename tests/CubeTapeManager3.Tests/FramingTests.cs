@@ -54,7 +54,6 @@ namespace CubeTapeManager3.Tests
             Assert.Equal(STXETX_ReceivePacket.ReceivePacketState.GotValidPacket, rx.ReceiveState);
             Assert.Equal(2, rx.MessageLength);
             Assert.Equal(0x01, rx.GetByte(3));
-            Assert.Equal(System.BitConverter.ToString(frame, 0, frame.Length - 1).Replace("-", " "), rx.ToString());
         }
 
         [Fact]

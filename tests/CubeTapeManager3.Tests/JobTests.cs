@@ -386,7 +386,13 @@ namespace CubeTapeManager3.Tests
 
                 address.Text = "0011223344AA";
                 UI.Click(form, "GenerateButton");
-                var read = new ZXing.BarcodeReader().Decode((Bitmap)picture.Image);
+                picture.Refresh();
+                var drawn = new Bitmap(picture.Width, picture.Height);
+                using (Graphics g = Graphics.FromImage(drawn))
+                {
+                    g.CopyFromScreen(picture.PointToScreen(Point.Empty), Point.Empty, picture.Size);
+                }
+                var read = new ZXing.BarcodeReader().Decode(drawn);
                 Assert.Equal(ZXing.BarcodeFormat.CODE_128, read.BarcodeFormat);
                 Assert.Equal("0011223344AA", read.Text);
             }
@@ -408,9 +414,9 @@ namespace CubeTapeManager3.Tests
         [Fact]
         public void ExitSavesTheDiagnosticsChoiceWhichLogsAtTheNextStart()
         {
-            string log = Path.GetTempFileName();
+            Settings.Default.Reset();
+            string log = Settings.Default.DebugLogFilename;
             MainForm form = Open("/experimental");
-            Settings.Default.DebugLogFilename = log;
             ShowPage(form, "AdvancedTabPage");
             UI.Find<CheckBox>(form, "DiagsEnabledCheckBox").Checked = true;
             Assert.True(Settings.Default.DebugLogEnabled, "bound");

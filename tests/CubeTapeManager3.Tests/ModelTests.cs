@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Windows.Forms;
+using CubeTapeManager3.Properties;
 using Xunit;
 
 namespace CubeTapeManager3.Tests
 {
     /// <summary>
-    /// The rules under the jobs that need no device: data format text, batch file lines and the
-    /// configuration file.
+    /// The rules under the jobs that need no device: data format text, batch file lines, the
+    /// user's settings and the configuration file.
     /// </summary>
     public class ModelTests
     {
@@ -36,6 +38,19 @@ namespace CubeTapeManager3.Tests
 
             Assert.Equal(new DateTime(), new MeasureRecord("8,not a date,,,,,0,0,0,0,,").TimeStamp);
             Assert.Throws<IndexOutOfRangeException>(() => new MeasureRecord("9,20240305090702,Op1"));
+        }
+
+        [Fact]
+        public void SettingsLeftAtTheirDefaultsAreSavedAsThem()
+        {
+            Settings.Default.Reset();
+            Settings.Default.DebugLogEnabled = false;   // as the diagnostics box's binding does
+            Settings.Default.Save();
+            Settings.Default.Reload();
+            foreach (SettingsProperty p in Settings.Default.Properties)
+            {
+                Assert.Equal(p.DefaultValue, System.Convert.ToString(Settings.Default[p.Name]));
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Windows.Forms;
 
 using ELRITRA;
@@ -38,8 +39,6 @@ namespace CubeTapeManager3.Dialogs
 		private EditDataFormat( DataFormatDefinition copy )
 		{
 			InitializeComponent();
-			ELRITRA.Convert.UpdateProductName( this.Controls, null );
-			this.Text = ELRITRA.Convert.ToProdName( this.Text );
 
 			_Copy = copy;
 			// Everything from the first End on is ignored by the device and by FormatToString, so
@@ -58,8 +57,6 @@ namespace CubeTapeManager3.Dialogs
 			DataFieldComboBox.SelectedIndex = 0;
 			SeparatorComboBox.SelectedIndex = 0;
 			CustomTextBox.MaxLength = DataFormatDefinition.MaxCustomFieldSeperatorLength;
-			CustomTextHintLabel.Text = string.Format( "Your own separator text, up to {0} characters.", DataFormatDefinition.MaxCustomFieldSeperatorLength );
-			this.Text = string.Format( "{0} - ID {1}", this.Text, _Copy.ID );
 
 			ModelToView();
 		}
@@ -80,10 +77,6 @@ namespace CubeTapeManager3.Dialogs
 			AddEntries( new List<Field> { Field.SeparatorFirst + 1 + SeparatorComboBox.SelectedIndex } );
 		}
 
-		/// <summary>
-		/// Only printable ASCII is taken: each character is stored as one byte, and codes below
-		/// 0x20 would read as End or as data fields.
-		/// </summary>
 		private void AddTextButton_Click( object sender, EventArgs e )
 		{
 			// The box's MaxLength already keeps the text within MaxCustomFieldSeperatorLength.
@@ -92,14 +85,7 @@ namespace CubeTapeManager3.Dialogs
 				return;
 			List<Field> entries = new List<Field> { Field.SeparatorCustom };
 			foreach ( char c in text )
-			{
-				if ( c < 0x20 || c > 0x7E )
-				{
-					MessageBox.Show( string.Format( "The character '{0}' cannot be sent. Use letters, digits, spaces and punctuation only.", c ), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning );
-					return;
-				}
 				entries.Add( (Field) c );
-			}
 			entries.Add( Field.SeparatorCustomEnd );
 			if ( AddEntries( entries ))
 				CustomTextBox.Clear();
@@ -144,19 +130,6 @@ namespace CubeTapeManager3.Dialogs
 			RemoveButton.Enabled = EntriesListBox.SelectedIndex != -1;
 		}
 
-		/// <summary>
-		/// While the text box has the focus, Enter adds the text instead of closing the dialog.
-		/// </summary>
-		private void CustomTextBox_Enter( object sender, EventArgs e )
-		{
-			this.AcceptButton = AddTextButton;
-		}
-
-		private void CustomTextBox_Leave( object sender, EventArgs e )
-		{
-			this.AcceptButton = OKButton;
-		}
-
 		#endregion
 
 		#region Private Methods
@@ -167,10 +140,7 @@ namespace CubeTapeManager3.Dialogs
 		private bool AddEntries( List<Field> entries )
 		{
 			if ( _Copy.Format.Count + entries.Count > DataFormatDefinition.MaxFormatLength )
-			{
-				MessageBox.Show( string.Format( "A format holds at most {0} entries; {1} are free.", DataFormatDefinition.MaxFormatLength, Math.Max( 0, DataFormatDefinition.MaxFormatLength - _Copy.Format.Count )), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning );
 				return false;
-			}
 			_Copy.Format.AddRange( entries );
 			ModelToView();
 			EntriesListBox.SelectedIndex = _Copy.Format.Count - 1;
@@ -194,7 +164,6 @@ namespace CubeTapeManager3.Dialogs
 
 			FormatLabel.Text = _Copy.FormatToString();
 			ExampleLabel.Text = _Copy.FormatToExampleString();
-			CountLabel.Text = string.Format( "{0} of {1} entries", _Copy.Format.Count, DataFormatDefinition.MaxFormatLength );
 			RemoveButton.Enabled = EntriesListBox.SelectedIndex != -1;
 		}
 
@@ -204,172 +173,223 @@ namespace CubeTapeManager3.Dialogs
 
 		private void InitializeComponent()
 		{
-			this.label1 = new System.Windows.Forms.Label();
-			this.FormatLabel = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
-			this.ExampleLabel = new System.Windows.Forms.Label();
-			this.EntriesListBox = new System.Windows.Forms.ListBox();
-			this.RemoveButton = new System.Windows.Forms.Button();
-			this.CountLabel = new System.Windows.Forms.Label();
-			this.label3 = new System.Windows.Forms.Label();
-			this.DataFieldComboBox = new System.Windows.Forms.ComboBox();
-			this.AddFieldButton = new System.Windows.Forms.Button();
-			this.label4 = new System.Windows.Forms.Label();
-			this.SeparatorComboBox = new System.Windows.Forms.ComboBox();
-			this.AddSeparatorButton = new System.Windows.Forms.Button();
-			this.label5 = new System.Windows.Forms.Label();
-			this.CustomTextBox = new System.Windows.Forms.TextBox();
-			this.AddTextButton = new System.Windows.Forms.Button();
-			this.CustomTextHintLabel = new System.Windows.Forms.Label();
-			this.OKButton = new System.Windows.Forms.Button();
-			this.Cancel_Button = new System.Windows.Forms.Button();
+			this.label1 = new Label();
+			this.FormatLabel = new Label();
+			this.label2 = new Label();
+			this.ExampleLabel = new Label();
+			this.EntriesListBox = new ListBox();
+			this.RemoveButton = new Button();
+			this.label3 = new Label();
+			this.DataFieldComboBox = new ComboBox();
+			this.AddFieldButton = new Button();
+			this.label4 = new Label();
+			this.SeparatorComboBox = new ComboBox();
+			this.AddSeparatorButton = new Button();
+			this.label5 = new Label();
+			this.CustomTextBox = new TextBox();
+			this.AddTextButton = new Button();
+			this.OKButton = new Button();
+			this.Cancel_Button = new Button();
 			this.SuspendLayout();
-			this.label1.Location = new System.Drawing.Point(12, 12);
+			// 
+			// label1
+			// 
+			this.label1.Location = new Point(12, 12);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(60, 13);
+			this.label1.Size = new Size(60, 13);
 			this.label1.TabIndex = 0;
 			this.label1.Text = "Format:";
+			// 
+			// FormatLabel
+			// 
 			this.FormatLabel.AutoEllipsis = true;
-			this.FormatLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.FormatLabel.Location = new System.Drawing.Point(78, 10);
+			this.FormatLabel.BorderStyle = BorderStyle.Fixed3D;
+			this.FormatLabel.Location = new Point(78, 10);
 			this.FormatLabel.Name = "FormatLabel";
-			this.FormatLabel.Size = new System.Drawing.Size(470, 56);
+			this.FormatLabel.Size = new Size(470, 56);
 			this.FormatLabel.TabIndex = 1;
 			// "Date & Time" must not turn its & into a mnemonic.
 			this.FormatLabel.UseMnemonic = false;
-			this.label2.Location = new System.Drawing.Point(12, 76);
+			// 
+			// label2
+			// 
+			this.label2.Location = new Point(12, 76);
 			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(60, 13);
+			this.label2.Size = new Size(60, 13);
 			this.label2.TabIndex = 2;
 			this.label2.Text = "Example:";
+			// 
+			// ExampleLabel
+			// 
 			this.ExampleLabel.AutoEllipsis = true;
-			this.ExampleLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.ExampleLabel.Location = new System.Drawing.Point(78, 74);
+			this.ExampleLabel.BorderStyle = BorderStyle.Fixed3D;
+			this.ExampleLabel.Location = new Point(78, 74);
 			this.ExampleLabel.Name = "ExampleLabel";
-			this.ExampleLabel.Size = new System.Drawing.Size(470, 56);
+			this.ExampleLabel.Size = new Size(470, 56);
 			this.ExampleLabel.TabIndex = 3;
 			this.ExampleLabel.UseMnemonic = false;
-			this.EntriesListBox.Location = new System.Drawing.Point(12, 142);
+			// 
+			// EntriesListBox
+			// 
+			this.EntriesListBox.Location = new Point(12, 142);
 			this.EntriesListBox.Name = "EntriesListBox";
-			this.EntriesListBox.Size = new System.Drawing.Size(220, 238);
+			this.EntriesListBox.Size = new Size(220, 238);
 			this.EntriesListBox.TabIndex = 4;
 			this.EntriesListBox.SelectedIndexChanged += new System.EventHandler(this.EntriesListBox_SelectedIndexChanged);
-			this.RemoveButton.Location = new System.Drawing.Point(12, 388);
+			// 
+			// RemoveButton
+			// 
+			this.RemoveButton.Location = new Point(12, 388);
 			this.RemoveButton.Name = "RemoveButton";
-			this.RemoveButton.Size = new System.Drawing.Size(74, 25);
+			this.RemoveButton.Size = new Size(74, 25);
 			this.RemoveButton.TabIndex = 5;
 			this.RemoveButton.Text = "Remove";
 			this.RemoveButton.Click += new System.EventHandler(this.RemoveButton_Click);
-			this.CountLabel.Location = new System.Drawing.Point(92, 394);
-			this.CountLabel.Name = "CountLabel";
-			this.CountLabel.Size = new System.Drawing.Size(140, 13);
-			this.CountLabel.TabIndex = 6;
-			this.CountLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-			this.label3.Location = new System.Drawing.Point(250, 145);
+			// 
+			// label3
+			// 
+			this.label3.Location = new Point(250, 145);
 			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(70, 13);
+			this.label3.Size = new Size(70, 13);
 			this.label3.TabIndex = 7;
 			this.label3.Text = "Data Field:";
-			this.DataFieldComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.DataFieldComboBox.Location = new System.Drawing.Point(326, 142);
+			// 
+			// DataFieldComboBox
+			// 
+			this.DataFieldComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			this.DataFieldComboBox.Location = new Point(326, 142);
 			this.DataFieldComboBox.Name = "DataFieldComboBox";
-			this.DataFieldComboBox.Size = new System.Drawing.Size(140, 21);
+			this.DataFieldComboBox.Size = new Size(140, 21);
 			this.DataFieldComboBox.TabIndex = 8;
-			this.AddFieldButton.Location = new System.Drawing.Point(474, 140);
+			// 
+			// AddFieldButton
+			// 
+			this.AddFieldButton.Location = new Point(474, 140);
 			this.AddFieldButton.Name = "AddFieldButton";
-			this.AddFieldButton.Size = new System.Drawing.Size(74, 25);
+			this.AddFieldButton.Size = new Size(74, 25);
 			this.AddFieldButton.TabIndex = 9;
 			this.AddFieldButton.Text = "Add";
 			this.AddFieldButton.Click += new System.EventHandler(this.AddFieldButton_Click);
-			this.label4.Location = new System.Drawing.Point(250, 180);
+			// 
+			// label4
+			// 
+			this.label4.Location = new Point(250, 180);
 			this.label4.Name = "label4";
-			this.label4.Size = new System.Drawing.Size(70, 13);
+			this.label4.Size = new Size(70, 13);
 			this.label4.TabIndex = 10;
 			this.label4.Text = "Separator:";
-			this.SeparatorComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.SeparatorComboBox.Location = new System.Drawing.Point(326, 177);
+			// 
+			// SeparatorComboBox
+			// 
+			this.SeparatorComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+			this.SeparatorComboBox.Location = new Point(326, 177);
 			this.SeparatorComboBox.Name = "SeparatorComboBox";
-			this.SeparatorComboBox.Size = new System.Drawing.Size(140, 21);
+			this.SeparatorComboBox.Size = new Size(140, 21);
 			this.SeparatorComboBox.TabIndex = 11;
-			this.AddSeparatorButton.Location = new System.Drawing.Point(474, 175);
+			// 
+			// AddSeparatorButton
+			// 
+			this.AddSeparatorButton.Location = new Point(474, 175);
 			this.AddSeparatorButton.Name = "AddSeparatorButton";
-			this.AddSeparatorButton.Size = new System.Drawing.Size(74, 25);
+			this.AddSeparatorButton.Size = new Size(74, 25);
 			this.AddSeparatorButton.TabIndex = 12;
 			this.AddSeparatorButton.Text = "Add";
 			this.AddSeparatorButton.Click += new System.EventHandler(this.AddSeparatorButton_Click);
-			this.label5.Location = new System.Drawing.Point(250, 215);
+			// 
+			// label5
+			// 
+			this.label5.Location = new Point(250, 215);
 			this.label5.Name = "label5";
-			this.label5.Size = new System.Drawing.Size(70, 13);
+			this.label5.Size = new Size(70, 13);
 			this.label5.TabIndex = 13;
 			this.label5.Text = "Own Text:";
-			this.CustomTextBox.Location = new System.Drawing.Point(326, 212);
+			// 
+			// CustomTextBox
+			// 
+			this.CustomTextBox.Location = new Point(326, 212);
 			this.CustomTextBox.Name = "CustomTextBox";
-			this.CustomTextBox.Size = new System.Drawing.Size(140, 20);
+			this.CustomTextBox.Size = new Size(140, 20);
 			this.CustomTextBox.TabIndex = 14;
-			this.CustomTextBox.Enter += new System.EventHandler(this.CustomTextBox_Enter);
-			this.CustomTextBox.Leave += new System.EventHandler(this.CustomTextBox_Leave);
-			this.AddTextButton.Location = new System.Drawing.Point(474, 210);
+			// 
+			// AddTextButton
+			// 
+			this.AddTextButton.Location = new Point(474, 210);
 			this.AddTextButton.Name = "AddTextButton";
-			this.AddTextButton.Size = new System.Drawing.Size(74, 25);
+			this.AddTextButton.Size = new Size(74, 25);
 			this.AddTextButton.TabIndex = 15;
 			this.AddTextButton.Text = "Add Text";
 			this.AddTextButton.Click += new System.EventHandler(this.AddTextButton_Click);
-			this.CustomTextHintLabel.Location = new System.Drawing.Point(250, 240);
-			this.CustomTextHintLabel.Name = "CustomTextHintLabel";
-			this.CustomTextHintLabel.Size = new System.Drawing.Size(298, 13);
-			this.CustomTextHintLabel.TabIndex = 16;
-			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.OKButton.Location = new System.Drawing.Point(474, 388);
+			// 
+			// OKButton
+			// 
+			this.OKButton.DialogResult = DialogResult.OK;
+			this.OKButton.Location = new Point(474, 388);
 			this.OKButton.Name = "OKButton";
-			this.OKButton.Size = new System.Drawing.Size(74, 25);
+			this.OKButton.Size = new Size(74, 25);
 			this.OKButton.TabIndex = 18;
 			this.OKButton.Text = "OK";
-			this.Cancel_Button.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.Cancel_Button.Location = new System.Drawing.Point(394, 388);
+			// 
+			// Cancel_Button
+			// 
+			this.Cancel_Button.DialogResult = DialogResult.Cancel;
+			this.Cancel_Button.Location = new Point(394, 388);
 			this.Cancel_Button.Name = "Cancel_Button";
-			this.Cancel_Button.Size = new System.Drawing.Size(74, 25);
+			this.Cancel_Button.Size = new Size(74, 25);
 			this.Cancel_Button.TabIndex = 17;
 			this.Cancel_Button.Text = "Cancel";
+			// 
+			// EditDataFormat
+			// 
 			this.AcceptButton = this.OKButton;
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleDimensions = new SizeF(6F, 13F);
+			this.AutoScaleMode = AutoScaleMode.Font;
 			this.CancelButton = this.Cancel_Button;
-			this.ClientSize = new System.Drawing.Size(560, 425);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-			this.label1, this.FormatLabel, this.label2, this.ExampleLabel, this.EntriesListBox,
-			this.RemoveButton, this.CountLabel, this.label3, this.DataFieldComboBox, this.AddFieldButton,
-			this.label4, this.SeparatorComboBox, this.AddSeparatorButton, this.label5, this.CustomTextBox,
-			this.AddTextButton, this.CustomTextHintLabel, this.Cancel_Button, this.OKButton});
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.ClientSize = new Size(560, 425);
+			this.Controls.Add(this.label1);
+			this.Controls.Add(this.FormatLabel);
+			this.Controls.Add(this.label2);
+			this.Controls.Add(this.ExampleLabel);
+			this.Controls.Add(this.EntriesListBox);
+			this.Controls.Add(this.RemoveButton);
+			this.Controls.Add(this.label3);
+			this.Controls.Add(this.DataFieldComboBox);
+			this.Controls.Add(this.AddFieldButton);
+			this.Controls.Add(this.label4);
+			this.Controls.Add(this.SeparatorComboBox);
+			this.Controls.Add(this.AddSeparatorButton);
+			this.Controls.Add(this.label5);
+			this.Controls.Add(this.CustomTextBox);
+			this.Controls.Add(this.AddTextButton);
+			this.Controls.Add(this.Cancel_Button);
+			this.Controls.Add(this.OKButton);
+			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "EditDataFormat";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = FormStartPosition.CenterParent;
 			this.Text = "Edit Data Format";
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
 
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label FormatLabel;
-		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.Label ExampleLabel;
-		private System.Windows.Forms.ListBox EntriesListBox;
-		private System.Windows.Forms.Button RemoveButton;
-		private System.Windows.Forms.Label CountLabel;
-		private System.Windows.Forms.Label label3;
-		private System.Windows.Forms.ComboBox DataFieldComboBox;
-		private System.Windows.Forms.Button AddFieldButton;
-		private System.Windows.Forms.Label label4;
-		private System.Windows.Forms.ComboBox SeparatorComboBox;
-		private System.Windows.Forms.Button AddSeparatorButton;
-		private System.Windows.Forms.Label label5;
-		private System.Windows.Forms.TextBox CustomTextBox;
-		private System.Windows.Forms.Button AddTextButton;
-		private System.Windows.Forms.Label CustomTextHintLabel;
-		private System.Windows.Forms.Button OKButton;
-		private System.Windows.Forms.Button Cancel_Button;
+		private Label label1;
+		private Label FormatLabel;
+		private Label label2;
+		private Label ExampleLabel;
+		private ListBox EntriesListBox;
+		private Button RemoveButton;
+		private Label label3;
+		private ComboBox DataFieldComboBox;
+		private Button AddFieldButton;
+		private Label label4;
+		private ComboBox SeparatorComboBox;
+		private Button AddSeparatorButton;
+		private Label label5;
+		private TextBox CustomTextBox;
+		private Button AddTextButton;
+		private Button OKButton;
+		private Button Cancel_Button;
 
 		#endregion
 	}

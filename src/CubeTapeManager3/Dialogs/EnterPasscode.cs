@@ -11,12 +11,11 @@ namespace CubeTapeManager3.Dialogs
         private System.Windows.Forms.Label PromptLabel;
         private System.Windows.Forms.TextBox PasscodeTextBox;
         private System.Windows.Forms.Button OKButton;
-        private System.Windows.Forms.Button CancelButton_;
+        private System.Windows.Forms.Button Cancel_Button;
 
         private EnterPasscode()
         {
             InitializeComponent();
-            ELRITRA.Convert.UpdateProductName(this.Controls, null);
             this.Text = ELRITRA.Convert.ToProdName(this.Text);
         }
 
@@ -41,7 +40,7 @@ namespace CubeTapeManager3.Dialogs
             this.PromptLabel = new System.Windows.Forms.Label();
             this.PasscodeTextBox = new System.Windows.Forms.TextBox();
             this.OKButton = new System.Windows.Forms.Button();
-            this.CancelButton_ = new System.Windows.Forms.Button();
+            this.Cancel_Button = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // PromptLabel
@@ -69,24 +68,24 @@ namespace CubeTapeManager3.Dialogs
             this.OKButton.TabIndex = 2;
             this.OKButton.Text = "OK";
             // 
-            // CancelButton_
+            // Cancel_Button
             // 
-            this.CancelButton_.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.CancelButton_.Location = new System.Drawing.Point(167, 65);
-            this.CancelButton_.Name = "CancelButton_";
-            this.CancelButton_.Size = new System.Drawing.Size(75, 23);
-            this.CancelButton_.TabIndex = 3;
-            this.CancelButton_.Text = "Cancel";
+            this.Cancel_Button.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.Cancel_Button.Location = new System.Drawing.Point(167, 65);
+            this.Cancel_Button.Name = "Cancel_Button";
+            this.Cancel_Button.Size = new System.Drawing.Size(75, 23);
+            this.Cancel_Button.TabIndex = 3;
+            this.Cancel_Button.Text = "Cancel";
             // 
             // EnterPasscode
             // 
             this.AcceptButton = this.OKButton;
-            this.CancelButton = this.CancelButton_;
+            this.CancelButton = this.Cancel_Button;
             this.ClientSize = new System.Drawing.Size(254, 100);
             this.Controls.Add(this.PromptLabel);
             this.Controls.Add(this.PasscodeTextBox);
             this.Controls.Add(this.OKButton);
-            this.Controls.Add(this.CancelButton_);
+            this.Controls.Add(this.Cancel_Button);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

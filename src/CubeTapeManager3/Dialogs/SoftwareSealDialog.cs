@@ -15,7 +15,6 @@ namespace CubeTapeManager3.Dialogs
         private SoftwareSealDialog()
         {
             InitializeComponent();
-            ELRITRA.Convert.UpdateProductName(this.Controls, null);
             this.Text = ELRITRA.Convert.ToProdName(this.Text);
         }
 

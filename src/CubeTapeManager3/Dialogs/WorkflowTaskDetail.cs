@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 
@@ -29,14 +29,7 @@ namespace CubeTapeManager3.Dialogs
 				if ( r == DialogResult.OK )
 				{
 					for ( int idx = 0; idx < task.Customisations.Count; idx++ )
-					{
-						KeyValuePair<WorkflowStep.Step,ushort> kvp = task.Customisations[idx];
-						ushort value = f._Customisations[idx].Value;
-						if ( value == kvp.Value )
-							continue;
-						Trace.WriteLine( string.Format( "ChangeWorkflowTaskDetail: task:{0}-{1} step:{2} prev value:{3} new value:{4}", task.ID, task.Name, kvp.Key, kvp.Value, value ));
-						task.Customisations[idx] = new KeyValuePair<WorkflowStep.Step,ushort>( kvp.Key, value );
-					}
+						task.Customisations[idx] = new KeyValuePair<WorkflowStep.Step,ushort>( task.Customisations[idx].Key, f._Customisations[idx].Value );
 				}
 				return r;
 			}
@@ -45,8 +38,6 @@ namespace CubeTapeManager3.Dialogs
 		private WorkflowTaskDetail( WorkflowTask task, List<DataFormatDefinition> dfd_list )
 		{
 			InitializeComponent();
-			ELRITRA.Convert.UpdateProductName( this.Controls, null );
-			this.Text = ELRITRA.Convert.ToProdName( this.Text );
 
 			_DataFormatDefinitions = dfd_list;
 			_Customisations = new List<KeyValuePair<WorkflowStep.Step,ushort>>( task.Customisations );
@@ -55,7 +46,7 @@ namespace CubeTapeManager3.Dialogs
 			TemplateLabel.Text = string.Format( "{0:00} - {1}", (int) task.TemplateID, task.TemplateID );
 			foreach ( KeyValuePair<WorkflowStep.Step,ushort> kvp in _Customisations )
 			{
-				ListViewItem item = new ListViewItem( new string[] { kvp.Key.ToDescriptionString(), "", "", "" } );
+				ListViewItem item = new ListViewItem( new string[] { kvp.Key.ToDescriptionString(), "", "" } );
 				StepsListView.Items.Add( item );
 				ModelToView( StepsListView.Items.Count - 1 );
 			}
@@ -105,19 +96,6 @@ namespace CubeTapeManager3.Dialogs
 			ValueTextBox.Text = string.Format( "0x{0:X4}", value );
 		}
 
-		/// <summary>
-		/// While the value box has the focus, Enter sets the value instead of closing the dialog.
-		/// </summary>
-		private void ValueTextBox_Enter( object sender, EventArgs e )
-		{
-			this.AcceptButton = SetButton;
-		}
-
-		private void ValueTextBox_Leave( object sender, EventArgs e )
-		{
-			this.AcceptButton = OKButton;
-		}
-
 		#endregion
 
 		#region Private Methods
@@ -140,8 +118,7 @@ namespace CubeTapeManager3.Dialogs
 			}
 			ListViewItem item_view = StepsListView.Items[idx];
 			item_view.SubItems[1].Text = string.Format( "0x{0:X4}", value );
-			item_view.SubItems[2].Text = value.ToString( CultureInfo.InvariantCulture );
-			item_view.SubItems[3].Text = refers;
+			item_view.SubItems[2].Text = refers;
 		}
 
 		#endregion
@@ -150,125 +127,167 @@ namespace CubeTapeManager3.Dialogs
 
 		private void InitializeComponent()
 		{
-			this.label1 = new System.Windows.Forms.Label();
-			this.NameLabel = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
-			this.TemplateLabel = new System.Windows.Forms.Label();
-			this.StepsListView = new System.Windows.Forms.ListView();
-			this.StepColumnHeader = new System.Windows.Forms.ColumnHeader();
-			this.HexColumnHeader = new System.Windows.Forms.ColumnHeader();
-			this.DecimalColumnHeader = new System.Windows.Forms.ColumnHeader();
-			this.RefersColumnHeader = new System.Windows.Forms.ColumnHeader();
-			this.label3 = new System.Windows.Forms.Label();
-			this.ValueTextBox = new System.Windows.Forms.TextBox();
-			this.SetButton = new System.Windows.Forms.Button();
-			this.OKButton = new System.Windows.Forms.Button();
-			this.Cancel_Button = new System.Windows.Forms.Button();
+			this.label1 = new Label();
+			this.NameLabel = new Label();
+			this.label2 = new Label();
+			this.TemplateLabel = new Label();
+			this.StepsListView = new ListView();
+			this.StepColumnHeader = new ColumnHeader();
+			this.HexColumnHeader = new ColumnHeader();
+			this.RefersColumnHeader = new ColumnHeader();
+			this.label3 = new Label();
+			this.ValueTextBox = new TextBox();
+			this.SetButton = new Button();
+			this.OKButton = new Button();
+			this.Cancel_Button = new Button();
 			this.SuspendLayout();
-			this.label1.Location = new System.Drawing.Point(12, 12);
+			// 
+			// label1
+			// 
+			this.label1.Location = new Point(12, 12);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(60, 13);
+			this.label1.Size = new Size(60, 13);
 			this.label1.TabIndex = 0;
 			this.label1.Text = "Name:";
-			this.NameLabel.Location = new System.Drawing.Point(78, 12);
+			// 
+			// NameLabel
+			// 
+			this.NameLabel.Location = new Point(78, 12);
 			this.NameLabel.Name = "NameLabel";
-			this.NameLabel.Size = new System.Drawing.Size(200, 13);
+			this.NameLabel.Size = new Size(200, 13);
 			this.NameLabel.TabIndex = 1;
-			this.label2.Location = new System.Drawing.Point(300, 12);
+			// 
+			// label2
+			// 
+			this.label2.Location = new Point(300, 12);
 			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(60, 13);
+			this.label2.Size = new Size(60, 13);
 			this.label2.TabIndex = 2;
 			this.label2.Text = "Template:";
-			this.TemplateLabel.Location = new System.Drawing.Point(366, 12);
+			// 
+			// TemplateLabel
+			// 
+			this.TemplateLabel.Location = new Point(366, 12);
 			this.TemplateLabel.Name = "TemplateLabel";
-			this.TemplateLabel.Size = new System.Drawing.Size(200, 13);
+			this.TemplateLabel.Size = new Size(200, 13);
 			this.TemplateLabel.TabIndex = 3;
+			// 
+			// StepColumnHeader
+			// 
 			this.StepColumnHeader.Text = "Step";
 			this.StepColumnHeader.Width = 190;
+			// 
+			// HexColumnHeader
+			// 
 			this.HexColumnHeader.Text = "Value";
 			this.HexColumnHeader.Width = 64;
-			this.DecimalColumnHeader.Text = "Decimal";
-			this.DecimalColumnHeader.Width = 60;
+			// 
+			// RefersColumnHeader
+			// 
 			this.RefersColumnHeader.Text = "Data Format";
-			this.RefersColumnHeader.Width = 330;
-			this.StepsListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+			this.RefersColumnHeader.Width = 390;
+			// 
+			// StepsListView
+			// 
+			this.StepsListView.Columns.AddRange(new ColumnHeader[] {
 			this.StepColumnHeader,
 			this.HexColumnHeader,
-			this.DecimalColumnHeader,
 			this.RefersColumnHeader});
 			this.StepsListView.FullRowSelect = true;
 			this.StepsListView.GridLines = true;
 			this.StepsListView.HideSelection = false;
-			this.StepsListView.Location = new System.Drawing.Point(12, 36);
+			this.StepsListView.Location = new Point(12, 36);
 			this.StepsListView.MultiSelect = false;
 			this.StepsListView.Name = "StepsListView";
-			this.StepsListView.Size = new System.Drawing.Size(660, 290);
+			this.StepsListView.Size = new Size(660, 290);
 			this.StepsListView.TabIndex = 4;
 			this.StepsListView.UseCompatibleStateImageBehavior = false;
-			this.StepsListView.View = System.Windows.Forms.View.Details;
+			this.StepsListView.View = View.Details;
 			this.StepsListView.SelectedIndexChanged += new System.EventHandler(this.StepsListView_SelectedIndexChanged);
-			this.label3.Location = new System.Drawing.Point(12, 341);
+			// 
+			// label3
+			// 
+			this.label3.Location = new Point(12, 341);
 			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(60, 13);
+			this.label3.Size = new Size(60, 13);
 			this.label3.TabIndex = 5;
 			this.label3.Text = "Value:";
-			this.ValueTextBox.Location = new System.Drawing.Point(78, 338);
+			// 
+			// ValueTextBox
+			// 
+			this.ValueTextBox.Location = new Point(78, 338);
 			this.ValueTextBox.Name = "ValueTextBox";
-			this.ValueTextBox.Size = new System.Drawing.Size(100, 20);
+			this.ValueTextBox.Size = new Size(100, 20);
 			this.ValueTextBox.TabIndex = 6;
-			this.ValueTextBox.Enter += new System.EventHandler(this.ValueTextBox_Enter);
-			this.ValueTextBox.Leave += new System.EventHandler(this.ValueTextBox_Leave);
-			this.SetButton.Location = new System.Drawing.Point(186, 336);
+			// 
+			// SetButton
+			// 
+			this.SetButton.Location = new Point(186, 336);
 			this.SetButton.Name = "SetButton";
-			this.SetButton.Size = new System.Drawing.Size(74, 25);
+			this.SetButton.Size = new Size(74, 25);
 			this.SetButton.TabIndex = 7;
 			this.SetButton.Text = "Set";
 			this.SetButton.Click += new System.EventHandler(this.SetButton_Click);
-			this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.OKButton.Location = new System.Drawing.Point(598, 336);
+			// 
+			// OKButton
+			// 
+			this.OKButton.DialogResult = DialogResult.OK;
+			this.OKButton.Location = new Point(598, 336);
 			this.OKButton.Name = "OKButton";
-			this.OKButton.Size = new System.Drawing.Size(74, 25);
+			this.OKButton.Size = new Size(74, 25);
 			this.OKButton.TabIndex = 9;
 			this.OKButton.Text = "OK";
-			this.Cancel_Button.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.Cancel_Button.Location = new System.Drawing.Point(518, 336);
+			// 
+			// Cancel_Button
+			// 
+			this.Cancel_Button.DialogResult = DialogResult.Cancel;
+			this.Cancel_Button.Location = new Point(518, 336);
 			this.Cancel_Button.Name = "Cancel_Button";
-			this.Cancel_Button.Size = new System.Drawing.Size(74, 25);
+			this.Cancel_Button.Size = new Size(74, 25);
 			this.Cancel_Button.TabIndex = 8;
 			this.Cancel_Button.Text = "Cancel";
+			// 
+			// WorkflowTaskDetail
+			// 
 			this.AcceptButton = this.OKButton;
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleDimensions = new SizeF(6F, 13F);
+			this.AutoScaleMode = AutoScaleMode.Font;
 			this.CancelButton = this.Cancel_Button;
-			this.ClientSize = new System.Drawing.Size(684, 373);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-			this.label1, this.NameLabel, this.label2, this.TemplateLabel, this.StepsListView, this.label3,
-			this.ValueTextBox, this.SetButton, this.Cancel_Button, this.OKButton});
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.ClientSize = new Size(684, 373);
+			this.Controls.Add(this.label1);
+			this.Controls.Add(this.NameLabel);
+			this.Controls.Add(this.label2);
+			this.Controls.Add(this.TemplateLabel);
+			this.Controls.Add(this.StepsListView);
+			this.Controls.Add(this.label3);
+			this.Controls.Add(this.ValueTextBox);
+			this.Controls.Add(this.SetButton);
+			this.Controls.Add(this.Cancel_Button);
+			this.Controls.Add(this.OKButton);
+			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "WorkflowTaskDetail";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = FormStartPosition.CenterParent;
 			this.Text = "Workflow Task Detail";
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
 
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label NameLabel;
-		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.Label TemplateLabel;
-		private System.Windows.Forms.ListView StepsListView;
-		private System.Windows.Forms.ColumnHeader StepColumnHeader;
-		private System.Windows.Forms.ColumnHeader HexColumnHeader;
-		private System.Windows.Forms.ColumnHeader DecimalColumnHeader;
-		private System.Windows.Forms.ColumnHeader RefersColumnHeader;
-		private System.Windows.Forms.Label label3;
-		private System.Windows.Forms.TextBox ValueTextBox;
-		private System.Windows.Forms.Button SetButton;
-		private System.Windows.Forms.Button OKButton;
-		private System.Windows.Forms.Button Cancel_Button;
+		private Label label1;
+		private Label NameLabel;
+		private Label label2;
+		private Label TemplateLabel;
+		private ListView StepsListView;
+		private ColumnHeader StepColumnHeader;
+		private ColumnHeader HexColumnHeader;
+		private ColumnHeader RefersColumnHeader;
+		private Label label3;
+		private TextBox ValueTextBox;
+		private Button SetButton;
+		private Button OKButton;
+		private Button Cancel_Button;
 
 		#endregion
 	}

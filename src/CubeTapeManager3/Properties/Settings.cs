@@ -12,6 +12,18 @@ namespace CubeTapeManager3.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono writes a setting never assigned as an empty value; assigned, each is written as it reads.
+        /// </summary>
+        protected override void OnSettingsSaving(object sender, global::System.ComponentModel.CancelEventArgs e)
+        {
+            foreach (global::System.Configuration.SettingsProperty p in this.Properties)
+            {
+                this[p.Name] = this[p.Name];
+            }
+            base.OnSettingsSaving(sender, e);
+        }
+
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("COM1")]
         public string CommPort
