@@ -2,7 +2,6 @@
 // It reads request frames on stdin and writes reply frames on stdout, so socat can put it on a
 // pseudo-terminal:  socat PTY,link=COM1,raw,echo=0 EXEC:"mono CubeTapeDevice.exe"
 // Frame: STX(0x02) L type data[L-1] CRC_H CRC_L ETX(0x03); CRC-16/CCITT-FALSE over L, type, data.
-// Option -v logs every frame to stderr.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,11 +12,9 @@ namespace CubeTapeDevice
     static class Program
     {
         const byte STX = 0x02, ETX = 0x03;
-        static bool verbose;
 
         static int Main(string[] args)
         {
-            verbose = args.Contains("-v");
             var device = new Device();
             Stream input = Console.OpenStandardInput();
             Stream output = Console.OpenStandardOutput();
@@ -31,17 +28,14 @@ namespace CubeTapeDevice
                 byte[] data;
                 while (TakeFrame(pending, out type, out data))
                 {
-                    Log("<-", type, data);
                     byte[] reply = device.Handle(type, data);
                     if (reply == null)
                     {
-                        Log("   no reply to type", type, new byte[0]);
                         continue;
                     }
                     byte[] frame = BuildFrame((byte)(type | 0x80), reply);
                     output.Write(frame, 0, frame.Length);
                     output.Flush();
-                    Log("->", (byte)(type | 0x80), reply);
                 }
             }
             return 0;
@@ -70,7 +64,6 @@ namespace CubeTapeDevice
                 ushort crc = Crc16(frame, 1, len + 1);
                 if (len < 1 || frame[len + 2] != (crc >> 8) || frame[len + 3] != (crc & 0xFF) || frame[len + 4] != ETX)
                     continue;
-                if (verbose && at > 0) Console.Error.WriteLine("   skipped " + Hex(pending.Take(at).ToArray()));
                 pending.RemoveRange(0, at + len + 5);
                 type = frame[2];
                 data = frame.Skip(3).Take(len - 1).ToArray();
@@ -92,7 +85,7 @@ namespace CubeTapeDevice
         }
 
         /// <summary>CRC-16/CCITT-FALSE: poly 0x1021, init 0xFFFF, MSB first, no final XOR.</summary>
-        public static ushort Crc16(byte[] buf, int start, int count)
+        static ushort Crc16(byte[] buf, int start, int count)
         {
             ushort crc = 0xFFFF;
             for (int i = start; i < start + count; i++)
@@ -102,16 +95,6 @@ namespace CubeTapeDevice
                     crc = (crc & 0x8000) != 0 ? (ushort)((crc << 1) ^ 0x1021) : (ushort)(crc << 1);
             }
             return crc;
-        }
-
-        static void Log(string dir, byte type, byte[] data)
-        {
-            if (verbose) Console.Error.WriteLine("{0} {1:X2} [{2}]", dir, type, Hex(data));
-        }
-
-        static string Hex(byte[] b)
-        {
-            return BitConverter.ToString(b).Replace("-", " ");
         }
     }
 }

@@ -40,10 +40,7 @@ namespace CubeTapeManager3.Tests
         public void Dispose()
         {
             STXETX_Prot.GetProt().Close();
-            foreach (Process p in new[] { _socat })
-            {
-                try { p.Kill(); p.WaitForExit(2000); } catch (InvalidOperationException) { }
-            }
+            try { _socat.Kill(); _socat.WaitForExit(2000); } catch (InvalidOperationException) { }
             File.Delete(Port);
         }
     }
