@@ -189,14 +189,14 @@ namespace CubeTapeManager3 {
             // order leaves the counter at whatever record came last.
             ushort recs = 0;
             ushort mmcnt = 0;
+            bool failed = false;
             Cursor.Current = Cursors.WaitCursor;
             Trace.WriteLine(string.Format("Writing Batch MEMORY from {0} to device.", fname));
-            // The device batch memory is wiped before the file is even opened. If the file cannot
-            // be read or a write fails part way, the device is left holding only the records
-            // written so far.
-            _prot_controller.MeasureRecord_ClearAll();
-            ProgressStatus.ProgressShow("Writing Batch Memory.", "Connecting...", 10, true);
             using(StreamReader s = new StreamReader(fname)) {
+                // The device batch memory is wiped only once the file is open. If a write fails
+                // part way, the device is left holding only the records written so far.
+                _prot_controller.MeasureRecord_ClearAll();
+                ProgressStatus.ProgressShow("Writing Batch Memory.", "Connecting...", 10, true);
                 while(!s.EndOfStream) {
                     string csv = s.ReadLine().Trim();
                     // Lines shorter than 10 characters after trimming are treated as blank or
@@ -207,11 +207,13 @@ namespace CubeTapeManager3 {
                     recs = mr.Number;
                     ProgressStatus.ProgressUpdate(recs, "", string.Format("Writing {0} ({1})", recs, mmcnt));
                     if(!_prot_controller.WriteMeasureRecord(ref mr)) {
+                        failed = true;
                         break;
                     }
                     string reccsv;
                     //This is very time consuming process. But want to make sure the data is gooing to be correct.
                     if(!_prot_controller.ReadMeasureRecord(recs, out reccsv)) {
+                        failed = true;
                         break;
                     }
                     // A mismatch is only counted and traced. The loop carries on, so the final
@@ -227,15 +229,20 @@ namespace CubeTapeManager3 {
                     }
                 }
             }
-            //Update settings with latest record counter.
-            CubeTapeSetting setting = CubeTapeConfiguration.GetCubeTapeConfiguration().GetSetting("MeasRecCounter");
-            // This runs even when the loop stopped early on a failed write or read-back, so the
-            // counter gets the last record attempted. An empty file leaves recs at 0.
-            setting.SetValue((int)recs);
-            _prot_controller.WriteSetting(setting);
-
             ProgressStatus.ProgressClose();
             Cursor.Current = Cursors.Default;
+            if(failed) {
+                // A failed write or read-back stops the loop; the counter is left as it is.
+                MessageBox.Show(ELRITRA.Convert.ToProdName(string.Format("Batch Memory Write to the [ProductName] Failed.\r\nWriting stopped at record {0}.", recs)),
+                    "Write Batch Memory Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            //Update settings with latest record counter.
+            CubeTapeSetting setting = CubeTapeConfiguration.GetCubeTapeConfiguration().GetSetting("MeasRecCounter");
+            // An empty file leaves recs at 0.
+            setting.SetValue((int)recs);
+            _prot_controller.WriteSetting(setting);
 
             Trace.WriteLine(string.Format("WriteMeasureRecord: {0} write/read mismatch", recs));
             Trace.WriteLine(string.Format("Writing Batch Memory Complete: {0} records, {1} mismatches(s).", recs, mmcnt));

@@ -271,8 +271,8 @@ namespace CubeTapeManager3
 
         #region Firmware version! ---------------------
         /// <summary>
-        /// This build never calls BuildFinished, unlike every other Build method, so the returned
-        /// packet is left unfinished.
+        /// A request with no data is finished by the STXETX_TransmitPacket constructor itself, so
+        /// no BuildFinished call is needed here.
         /// </summary>
         public STXETX_TransmitPacket BuildGetFirmwareVersion()
         {
@@ -282,7 +282,6 @@ namespace CubeTapeManager3
 
         public bool DecodeFirmwareVersionResponse(out string response)
         {
-            bool fail = false;
             response = "";
             byte msg_id = _rx_pkt.GetByte();
             // The firmware reply is ASCII text ended by CR LF, and the two trailing bytes are left
@@ -292,7 +291,7 @@ namespace CubeTapeManager3
                 byte b = _rx_pkt.GetByte();
                 response += System.Convert.ToChar(b).ToString();
             }
-            return fail;
+            return true;
         }
         #endregion
 

@@ -36,9 +36,8 @@ namespace CubeTapeManager3
             if(_singleton == null) 
             {
                 _singleton = new CubeTapeConfiguration();
-                // Load replaces _singleton through its out parameter, so the instance created on
-                // the line above is only a carrier for the call and is discarded whether or not
-                // the load succeeds.
+                // A successful Load replaces _singleton, so the instance created on the line above
+                // is only a carrier for the call; on failure it is replaced below.
                 if (_singleton.Load(DefaultConfigFname) == false) 
                 { // oops
                     // will use a hardcoded default settings list
@@ -49,9 +48,8 @@ namespace CubeTapeManager3
                         "Minimal settings will be used, some features may not be accessible.\n", DefaultConfigFname)),
                         initialMessage, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-                    // A fresh instance is created because the failed deserialization may have left
-                    // _singleton null or half-populated. The three default lists are then built on
-                    // it so the Get*List accessors never see null.
+                    // A fresh instance is created and the three default lists are built on it, so
+                    // the Get*List accessors never see null.
                     _singleton = new CubeTapeConfiguration(); // and build the defaults the hard way
                     _singleton.BuildDefaultSettingsList();
                     _singleton.BuildDefaultWorkflowTasks();
@@ -73,11 +71,15 @@ namespace CubeTapeManager3
             {
                 path = fname; // could not find it there, try current directory
             }
-            // Deserialization writes straight into the static _singleton, not into this instance,
-            // so after a successful Load any earlier reference held by a caller points at a stale
-            // object. On failure the out parameter may also have replaced _singleton, so callers
-            // rebuild defaults rather than trust it.
-            bool result = Helper.DeSerialize<CubeTapeConfiguration>(path, out _singleton);
+            // A successful Load replaces the static _singleton, not this instance, so any earlier
+            // reference held by a caller then points at a stale object. A failed Load keeps the
+            // configuration in use.
+            CubeTapeConfiguration loaded;
+            bool result = Helper.DeSerialize<CubeTapeConfiguration>(path, out loaded);
+            if (result)
+            {
+                _singleton = loaded;
+            }
             // No message is shown here for the factory default file, because
             // GetCubeTapeConfiguration shows its own warning for that case and would otherwise
             // show two dialogs.
@@ -111,12 +113,10 @@ namespace CubeTapeManager3
             // setting IDs, task indices and fixed values such as 60, 70 and 99 against that scale.
             ProgressStatus.ProgressShow("Reading Configuration.", "Connecting...", 100, true);
 
-            // The results of the settings and workflow reads are ignored. Only the data format
-            // read decides the return value, so the method still returns true when the user
-            // stopped the settings read.
-            cfg.Settings_ReadFromDevice();
-            cfg.WorkflowTasks_ReadFromDevice();
-            bool result = cfg.DataFormatDefinitions_ReadFromDevice();
+            // A step that fails or is stopped by the user ends the read, and false is returned.
+            bool result = cfg.Settings_ReadFromDevice()
+                && cfg.WorkflowTasks_ReadFromDevice()
+                && cfg.DataFormatDefinitions_ReadFromDevice();
 
             ProgressStatus.ProgressClose();
             return result;
@@ -127,15 +127,13 @@ namespace CubeTapeManager3
             CubeTapeConfiguration cfg = CubeTapeConfiguration.GetCubeTapeConfiguration();
 
             ProgressStatus.ProgressShow("Writing Configuration.", "Connecting...", 100, true);
-            // Each step's result is discarded, and the device state is still written after a
-            // failed or cancelled step. Only WriteStateInfoToDevice decides the return value.
-            cfg.Settings_WriteToDevice(ignore_protection);
-            cfg.WorkflowTasks_WriteToDevice();
-            cfg.DataFormatDefinitions_WriteToDevice();
-            
-            // This must run after the settings are written, because it overwrites DefaultApp and
+            // A step that fails or is cancelled by the user ends the write, and false is returned.
+            // The state info must come after the settings, because it overwrites DefaultApp and
             // possibly BTProfile on the device after the bulk write.
-            bool result = cfg.WriteStateInfoToDevice();
+            bool result = cfg.Settings_WriteToDevice(ignore_protection)
+                && cfg.WorkflowTasks_WriteToDevice()
+                && cfg.DataFormatDefinitions_WriteToDevice()
+                && cfg.WriteStateInfoToDevice();
             ProgressStatus.ProgressClose();
             return result;
         }
@@ -559,7 +557,7 @@ namespace CubeTapeManager3
 
             List<WorkflowTask> wt_list = GetWorkflowTasksList();
             // first write the menu title set (this sets the device for n workflow tasks
-            prot.WriteWorkflowMenu(wt_list);
+            bool result = prot.WriteWorkflowMenu(wt_list);
             // then write each workflow task
             foreach (WorkflowTask task in wt_list)
             {
@@ -567,14 +565,14 @@ namespace CubeTapeManager3
                 WorkflowTask wt = task;
                 Trace.Assert(wt.TemplateID != WorkflowTemplate.TemplateID.None); // should never get here
                 ProgressStatus.ProgressUpdate(wt.ID, "", "Writing " + wt.Name);
-                // Write failures are not reported, so this method always returns true.
-                prot.WriteWorkflowTask(ref wt);
+                // A failed write is reported once every task has been tried.
+                result &= prot.WriteWorkflowTask(ref wt);
 
             }
 
             Cursor.Current = Cursors.Default;
                         
-            return true;
+            return result;
         }
         #endregion
         #endregion
@@ -690,9 +688,8 @@ namespace CubeTapeManager3
             {
                 Trace.Assert(dfd.Format.Count > 0); // should never have a zero length dfd
                 ProgressStatus.ProgressUpdate(dfd.ID, "", "Writing DataFormat " + dfd.Name);
-                // Each write overwrites response, so only the last definition's result is
-                // returned. An empty list returns true.
-                response =  prot.WriteDataFormatDefinition(dfd);
+                // Any failed write makes the result false. An empty list returns true.
+                response &=  prot.WriteDataFormatDefinition(dfd);
             }
             Cursor.Current = Cursors.Default;
             return response;

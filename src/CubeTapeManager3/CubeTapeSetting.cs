@@ -72,17 +72,16 @@ namespace CubeTapeManager3
             int[] intValues = new int[6];int i = 0;
             DateTime t;
 
-            foreach ( string s in values )
-            {
-                // A value with more than six space-separated fields overflows intValues and
-                // throws, and a non-numeric field throws from int.Parse; neither is inside the try
-                // below.
-                intValues[i++] = int.Parse(s);
-            }
-
             // catch parsing errors & force a time to be set
             try
             {
+                // A value with more than six space-separated fields overflows intValues, and a
+                // non-numeric field throws from int.Parse; both end in the catch below.
+                foreach ( string s in values )
+                {
+                    intValues[i++] = int.Parse(s);
+                }
+
                 // The stored year goes straight into DateTime, so a value of 24 becomes year 24,
                 // not 2024; an invalid field throws here and the current local time is shown
                 // instead.
@@ -287,15 +286,15 @@ namespace CubeTapeManager3
 					break;
 				case Attribute.INT8:
 					Length = 1;
-					// int.MinValue and 0 are the "not given" markers, so an explicit max of 0 on
-					// INT8 or SINT8 still becomes the type's full range.
+					// int.MinValue, and 0 or UInt32.MaxValue, are the "not given" markers, so an
+					// explicit max of 0 on INT8 or SINT8 still becomes the type's full range.
 					MinimumValue = (min == int.MinValue) ? 0 : min;
-					MaximumValue = (max == 0) ? 255 : max;
+					MaximumValue = (max == 0 || max == UInt32.MaxValue) ? 255 : max;
 					break;
 				case Attribute.SINT8:
 					Length = 1;
 					MinimumValue = (min == int.MinValue) ? -128 : min;
-					MaximumValue = (max == 0) ? 128: max;
+					MaximumValue = (max == 0 || max == UInt32.MaxValue) ? 127 : max;
 					break;
 				case Attribute.INT16:
 					Length = 2;
@@ -442,10 +441,11 @@ namespace CubeTapeManager3
 					break;
 				case Attribute.String:
 					// Each char is cut to its low byte, so only single-byte characters reach the
-					// device unchanged.
-					for ( int i = 0; i < _value_string.Length; i++ )
+					// device unchanged. Shorter text is padded with blanks to the whole field.
+					string text = _value_string.PadRight(this.Length);
+					for ( int i = 0; i < text.Length; i++ )
 					{
-						byte val = (byte)_value_string[i];
+						byte val = (byte)text[i];
 						pkt.Add((byte)val);
 						length += 1;
 					}
@@ -693,9 +693,8 @@ namespace CubeTapeManager3
 				KeyValuePair<string,int> p = new KeyValuePair<string,int>(items[0], int.Parse(items[1]));
                 lb.Items.Add(p);
 			}
-            // SelectedIndex is 0-based here while the default for list settings is 1-based, so the
-            // default picks the entry after the one GetDisplayValue maps it to.
-            lb.SelectedIndex = this.DefaultValue;
+            // SelectedIndex is 0-based here while the default for list settings is 1-based.
+            lb.SelectedIndex = this.DefaultValue - 1;
 			lb.DisplayMember = "Key";
 			lb.ValueMember = "Value";
 		}
@@ -714,7 +713,7 @@ namespace CubeTapeManager3
 			cb.DisplayMember = "Key";
 			cb.ValueMember = "Value";
 
-			cb.SelectedIndex = this.DefaultValue;
+			cb.SelectedIndex = this.DefaultValue - 1;
 		}
 
 		public bool UpdateFromUIControl(Control ctl)

@@ -231,7 +231,7 @@ namespace CubeTapeManager3
             }
             else
             {
-                lvi.SubItems[5].Text = "";
+                lvi.SubItems[3].Text = "";
             }
         }
 

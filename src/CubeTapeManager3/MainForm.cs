@@ -264,9 +264,10 @@ namespace CubeTapeManager3
         {
             if (enable)
             {
-                // Add them at the end
-
-                ConfigureSettingsTabControl.TabPages.Add(AdvancedTabPage);
+                // Add them at the end, unless the page is there already (both switches, or a
+                // switch and the menu).
+                if (!ConfigureSettingsTabControl.TabPages.Contains(AdvancedTabPage))
+                    ConfigureSettingsTabControl.TabPages.Add(AdvancedTabPage);
             }
             else
             {
@@ -291,8 +292,9 @@ namespace CubeTapeManager3
 
                 // Inserted before the current last page rather than appended. A later disconnect
                 // and reconnect re-inserts the device pages after Connect, and that moves Advanced
-                // to the end.
-                ConfigureSettingsTabControl.TabPages.Insert(ConfigureSettingsTabControl.TabPages.Count - 1, AdvancedTabPage);
+                // to the end. /restricted may have added it already.
+                if (!ConfigureSettingsTabControl.TabPages.Contains(AdvancedTabPage))
+                    ConfigureSettingsTabControl.TabPages.Insert(ConfigureSettingsTabControl.TabPages.Count - 1, AdvancedTabPage);
 
             }
             else

@@ -80,11 +80,10 @@ namespace CubeTapeManager3 {
         }
 
         /// <summary>
-        /// The header names a Record Type column that ToCSVString never writes, so data rows sit
-        /// one column left of their headings from Operator ID on.
+        /// Column order must match ToCSVString.
         /// </summary>
         public static string RecordHeader() {
-            return "Record Number,Date & Time,Record Type,Operator ID,Barcode1,Barcode2,Barcode3,Length,Width,Height,Quantity,Weight";
+            return "Record Number,Date & Time,Operator ID,Barcode1,Barcode2,Barcode3,Length,Width,Height,Quantity,Weight";
         }
     }
 }

@@ -96,10 +96,9 @@ namespace CubeTapeManager3
             //print all the serial port devices to the debug window.
             foreach (ManagementObject mo in q.Get())
             {
-                // Indexing a property that comes back null makes ToString throw, so an entry with
-                // no Manufacturer or Caption stops the whole scan.
-                string man = mo["Manufacturer"].ToString();
-                string cap = mo["Caption"].ToString();
+                // A property with no value comes back null and is taken as "".
+                string man = System.Convert.ToString(mo["Manufacturer"]);
+                string cap = System.Convert.ToString(mo["Caption"]);
 
                 Trace.WriteLine(string.Format("Found - Type:{0} Device:{1}",man,cap));
 
@@ -201,8 +200,7 @@ namespace CubeTapeManager3
             // Every exchange records whether the device answered and decoded correctly; the last
             // call's outcome overwrites it.
             _responding = result;
-            // Unindents once, but the method indents twice, so each call leaves the trace one
-            // level deeper.
+            // Receive undoes the second Indent when a packet arrives; this undoes the first.
             Trace.Unindent();
             
             if(result)
@@ -447,8 +445,7 @@ namespace CubeTapeManager3
         }
 
         /// <summary>
-        /// The decode result is ignored here, so success means only that a packet arrived within
-        /// 700 ms; ReadWorkflowMenu does use its decode result.
+        /// Succeeds when a reply arrives within 700 ms and decodes without an error status.
         /// </summary>
         public bool WriteWorkflowMenu(List<WorkflowTask> tasks)
         {
@@ -465,7 +462,7 @@ namespace CubeTapeManager3
             if(result)
             {
                 string menu_str;
-                msg.DecodeResponse(out menu_str);
+                result = msg.DecodeResponse(out menu_str);
 
             }
 

@@ -166,8 +166,8 @@ namespace CubeTapeManager3
 
         public static WorkflowStep DeepCopy( WorkflowStep objectToClone )
         {
-            // All transitions are copied from the source, but the name is taken from the step's
-            // description, not the source's Name.
+            // All transitions and the data format index are copied from the source, but the name
+            // is taken from the step's description, not the source's Name.
             return new WorkflowStep( objectToClone.ID, objectToClone.Name, Step.None, Step.None, Step.None, Step.None, Step.None, Step.None, Step.None, Step.None)
             {
                 OnMeasure = objectToClone.OnMeasure,
@@ -177,7 +177,8 @@ namespace CubeTapeManager3
                 OnRight = objectToClone.OnRight,
                 OnImmediate = objectToClone.OnImmediate,
                 SkipBack = objectToClone.SkipBack,
-                SkipFwd = objectToClone.SkipFwd
+                SkipFwd = objectToClone.SkipFwd,
+                DFDIndex = objectToClone.DFDIndex
             };
         }
 

@@ -9,8 +9,8 @@ namespace ELRITRA
     class Helper
     {
         /// <summary>
-        /// Writes obj as XML, replacing the file. Errors are shown to the user and give false, and
-        /// the stream is not closed if writing throws.
+        /// Writes obj as XML, replacing the file. Errors are shown to the user and give false; the
+        /// stream is closed either way.
         /// </summary>
         public static bool Serialize<T>(string XMLFileName, T obj)
         {
@@ -18,10 +18,11 @@ namespace ELRITRA
             Trace.WriteLine(String.Format("Serializing file:{0} {1} object.", XMLFileName, obj.ToString()));
             try
             {
-                var stream = new FileStream(XMLFileName, FileMode.Create);
-                var ser = new DataContractSerializer(typeof(T));
-                ser.WriteObject(stream, obj);
-                stream.Close();
+                using (var stream = new FileStream(XMLFileName, FileMode.Create))
+                {
+                    var ser = new DataContractSerializer(typeof(T));
+                    ser.WriteObject(stream, obj);
+                }
             }
             catch (Exception ex)
             {

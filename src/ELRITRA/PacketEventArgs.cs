@@ -26,8 +26,8 @@ namespace ELRITRA
     }
 
     /// <summary>
-    /// Wraps a packet for error reporting. Its properties read MessageLength and RawBuffer from the
-    /// packet as shown.
+    /// Wraps a packet for error reporting. ExpectedCRC is computed over the length byte, type and
+    /// data; GotCRC is the two CRC bytes that followed them (high byte first).
     /// </summary>
     internal class PacketErrorEventArgs : EventArgs
     {
@@ -45,12 +45,12 @@ namespace ELRITRA
 
         public ushort ExpectedCRC
         {
-            get { return Packet.MessageLength; }
+            get { return new CRC_16().Calculate(Packet.RawBuffer, 1, Packet.MessageLength + 1); }
         }
 
         public ushort GotCRC
         {
-            get { return Packet.RawBuffer[Packet.MessageLength]; }
+            get { return (ushort)((Packet.RawBuffer[Packet.MessageLength + 2] << 8) | Packet.RawBuffer[Packet.MessageLength + 3]); }
         }
     }
 }

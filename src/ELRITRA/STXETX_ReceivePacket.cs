@@ -98,12 +98,9 @@ namespace ELRITRA
                         _pkt_state=ReceivePacketState.GotValidPacket;
                     }
                     else{
-                        // On a bad CRC this state is overwritten straight away, so callers still
-                        // see GotValidPacket. The mismatch only shows up in the trace.
+                        // A bad CRC ends the frame in CRCError, so the damaged frame is not used.
                         _pkt_state=ReceivePacketState.CRCError;
                         Trace.WriteLine(String.Format("Pkt Rx() CRC Error:\tCRC:{0:x} Should be 0000",_pkt_crc.CalculatedCRC));
-                        // ignore the CRC error for now
-                        _pkt_state=ReceivePacketState.GotValidPacket;
                     }
                     break;
 
@@ -191,9 +188,9 @@ namespace ELRITRA
                 _pkt_idx=(byte)idx;
             }
             Trace.Assert(_pkt_idx <= (_pkt_length - 2 ));
-            // Little-endian 32-bit. The shifts are done in int, so a top byte of 0x80 or more goes
-            // negative before the cast to ulong.
-            data=((_pkt_buff[_pkt_idx+3]) << 24)+
+            // Little-endian 32-bit. The top byte is shifted as a long, so a value of 0x80000000 or
+            // more stays positive.
+            data=((long)(_pkt_buff[_pkt_idx+3]) << 24)+
                  ((_pkt_buff[_pkt_idx+2]) << 16)+
                  ((_pkt_buff[_pkt_idx+1]) <<  8)+
                   (_pkt_buff[_pkt_idx]);

@@ -61,11 +61,11 @@ namespace ELRITRA
         }
         public void Add(UInt32 data){
             Trace.Assert(_pkt_idx+1<= MessageLength+4); // we may yet have to pad 4 bytes
-            // Big-endian, unlike GetUlong on the receiving side, which reads little-endian.
-            _pkt_buff[_pkt_idx++]= (byte) ((data >> 24 ) & 0x00ff);
-            _pkt_buff[_pkt_idx++]= (byte) ((data >> 16 ) & 0x00ff);
-            _pkt_buff[_pkt_idx++]= (byte) ((data >> 8 ) & 0x00ff);
+            // Little-endian, matching GetUlong on the receiving side.
             _pkt_buff[_pkt_idx++]= (byte) (data & 0x00ff);
+            _pkt_buff[_pkt_idx++]= (byte) ((data >> 8 ) & 0x00ff);
+            _pkt_buff[_pkt_idx++]= (byte) ((data >> 16 ) & 0x00ff);
+            _pkt_buff[_pkt_idx++]= (byte) ((data >> 24 ) & 0x00ff);
         }
         public void Add(byte[] data){
             Trace.Assert(_pkt_idx + data.Length <= (  MessageLength));

@@ -109,11 +109,12 @@ namespace CubeTapeDevice
         }
 
         // Setting replies have no resp byte: the decoder reads the length at index 3, the id at 4.
+        // The setting decoder has no error layout, so a setting it does not hold gets no reply.
         byte[] ReadSetting(byte[] d)
         {
             byte id = Arg(d, 0);
             byte[] value;
-            if (!settings.TryGetValue(id, out value)) return new byte[] { 0, id };
+            if (!settings.TryGetValue(id, out value)) return null;
             if (id == IdRtc && clockOffset != null) value = DateBytes(Clock());
             return Concat(new[] { (byte)value.Length, id }, value);
         }
@@ -122,7 +123,7 @@ namespace CubeTapeDevice
         {
             byte id = Arg(d, 0);
             byte[] value;
-            if (!settings.TryGetValue(id, out value)) return new byte[] { 0, id };
+            if (!settings.TryGetValue(id, out value)) return null;
             value = Padded(d, 1, value.Length);
             settings[id] = value;
             if (id == IdRtc)
@@ -173,10 +174,11 @@ namespace CubeTapeDevice
         }
 
         // Request: count (tasks + 1), menu id 0, "Tasks" in 13 bytes, then per task: id, name in 13 bytes.
+        // It holds at most 10 tasks.
         byte[] WriteWorkflowMenu(byte[] d)
         {
             int count = Arg(d, 0);
-            if (count < 1 || d.Length < 15 + 14 * (count - 1)) return new byte[] { Resp, 0x81, 1 };
+            if (count < 1 || count > 11 || d.Length < 15 + 14 * (count - 1)) return new byte[] { Resp, 0x81, 1 };
             menu.Clear();
             for (int i = 0; i < count - 1; i++)
             {

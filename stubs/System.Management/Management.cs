@@ -36,12 +36,13 @@ namespace System.Management
                 ports.Add(new ManagementObject(new Dictionary<string, object>
                 {
                     { "Manufacturer", manufacturer },
-                    { "Caption", string.Format("{0} ({1})", product != "" ? product : "Serial Port", port) },
+                    { "Caption", string.Format("{0} ({1})", product ?? "Serial Port", port) },
                 }));
             }
             return new ManagementObjectCollection(ports);
         }
 
+        /// <summary>The attribute's text; null when the port has none, as WMI gives a property with no value.</summary>
         static string ReadUsbAttribute(string device, string name)
         {
             foreach (string folder in new[] { device + "/..", device + "/../.." })
@@ -54,7 +55,7 @@ namespace System.Management
                 catch (IOException) { }
                 catch (UnauthorizedAccessException) { }
             }
-            return "";
+            return null;
         }
     }
 

@@ -63,15 +63,27 @@ namespace CubeTapeManager3.Tests
             frame[3] ^= 0x10;
             var trace = new Recorder();
             Trace.Listeners.Add(trace);
+            STXETX_ReceivePacket rx;
             try
             {
-                Feed(frame);
+                rx = Feed(frame);
             }
             finally
             {
                 Trace.Listeners.Remove(trace);
             }
             Assert.Contains("CRC Error", trace.Text.ToString());
+            Assert.Equal(STXETX_ReceivePacket.ReceivePacketState.CRCError, rx.ReceiveState);
+        }
+
+        [Fact]
+        public void UintIsSentAndReadBackAsTheSameNumber()
+        {
+            var tx = new STXETX_TransmitPacket(ControllerMessage.MessageType.WriteSetting, 5);
+            tx.Add((byte)1);
+            tx.Add(0x89ABCDEFu);
+            tx.BuildFinished();
+            Assert.Equal(0x89ABCDEFul, Feed(tx.ToBytes()).GetUlong(4));
         }
 
         [Fact]

@@ -189,14 +189,30 @@ namespace CubeTapeManager3.Tests
                 UI.Click(form, "WorkflowMoveUpButton");
                 Assert.Equal(second, ((WorkflowTask)tasks.Items[0]).Name);
 
-                WorkflowTask task = (WorkflowTask)tasks.Items[0];
-                byte formatId = (byte)(task.Customisations.First(c => (c.Value & WorkflowStep.OutputDataSetMask) != 0 && c.Value != WorkflowStep.ScanCountMask).Value & WorkflowStep.ProgramIDMask);
+                // The other task: a step value changed under "Show More" stays; the operator ID
+                // field added last is taken out again by the check box, and only it.
+                tasks.SelectedIndex = 1;
+                WorkflowTask task = (WorkflowTask)tasks.Items[1];
+                int record = task.Customisations.FindIndex(c => c.Key == WorkflowStep.Step.RecordComplete);
+                byte formatId = (byte)(task.Customisations[record].Value & WorkflowStep.ProgramIDMask);
+                ushort batchMode = (ushort)(task.Customisations[record].Value | WorkflowStep.RecordBatchMask);
                 string example = null;
                 UI.When("ConfigureWorkflow", cw =>
                 {
+                    UI.When("WorkflowTaskDetail", wd =>
+                    {
+                        UI.Find<ListView>(wd, "StepsListView").Items[record].Selected = true;
+                        UI.Find<TextBox>(wd, "ValueTextBox").Text = string.Format("0x{0:X4}", batchMode);
+                        UI.Click(wd, "SetButton");
+                        UI.Click(wd, "OKButton");
+                    });
+                    UI.Click(cw, "ShowMoreButton");
                     UI.When("EditDataFormat", ed =>
                     {
-                        UI.Find<ComboBox>(ed, "DataFieldComboBox").SelectedIndex = 6;
+                        ComboBox fields = UI.Find<ComboBox>(ed, "DataFieldComboBox");
+                        fields.SelectedIndex = 11;
+                        UI.Click(ed, "AddFieldButton");
+                        fields.SelectedIndex = 6;
                         UI.Click(ed, "AddFieldButton");
                         UI.Find<TextBox>(ed, "CustomTextBox").Text = "#1";
                         UI.Click(ed, "AddTextButton");
@@ -204,15 +220,18 @@ namespace CubeTapeManager3.Tests
                         UI.Click(ed, "OKButton");
                     });
                     UI.Click(cw, "ConfigureFormatButton");
+                    UI.Find<CheckBox>(cw, "OperatorIDCheckBox").Checked = false;
                     UI.Click(cw, "OKButton");
                 });
                 UI.Click(form, "WorkflowEditButton");
-                Assert.EndsWith("12.35 kg#1", example);
+                Assert.EndsWith("Op12312.35 kg#1", example);
 
                 Write(form);
                 UI.Click(form, "DeviceReadButton");
                 Assert.Equal(second, ((WorkflowTask)tasks.Items[0]).Name);
+                Assert.Equal(batchMode, ((WorkflowTask)tasks.Items[1]).Customisations[record].Value);
                 List<Field> format = CubeTapeConfiguration.GetCubeTapeConfiguration().GetDataFormatDefinition(formatId).Format;
+                Assert.DoesNotContain(Field.OperatorID, format);
                 Assert.Equal(new[] { Field.Weight, Field.SeparatorCustom, (Field)'#', (Field)'1', Field.SeparatorCustomEnd }, format.Skip(format.Count - 5).ToArray());
             }
         }
@@ -253,12 +272,18 @@ namespace CubeTapeManager3.Tests
                 AlibiMemoryManager memory = AlibiMemoryManager.GetAlibiMemoryManager();
                 UI.Answer("Read Batch Memory", DialogResult.OK);
                 UI.Call(memory, "SaveBatchMemoryToFile", first, false);
-                Assert.Equal(3, File.ReadAllLines(first).Length);
+                string[] lines = File.ReadAllLines(first);
+                Assert.Equal(3, lines.Length);
+
+                // A file that can't be opened leaves the device's records alone.
+                string record;
+                Assert.ThrowsAny<Exception>(() => UI.Call(memory, "WriteBatchMemoryToDevice", first + ".missing"));
+                Assert.True(ProtocolController.GetProtocolController().ReadMeasureRecord(1, out record));
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == "Writing Batch Memory.");
 
                 UI.Answer("Clear Batch Memory", DialogResult.Yes);
                 Assert.True(memory.ClearBatchMemory(""));
-                string missing;
-                Assert.False(ProtocolController.GetProtocolController().ReadMeasureRecord(1, out missing));
+                Assert.False(ProtocolController.GetProtocolController().ReadMeasureRecord(1, out record));
 
                 bool written = false;
                 UI.When("Write Batch Memory", f => { written = true; f.Close(); });
@@ -268,10 +293,40 @@ namespace CubeTapeManager3.Tests
 
                 UI.Answer("Read Batch Memory", DialogResult.OK);
                 UI.Call(memory, "SaveBatchMemoryToFile", second, false);
-                Assert.Equal(File.ReadAllLines(first), File.ReadAllLines(second));
+                Assert.Equal(lines, File.ReadAllLines(second));
+
+                // A record the device refuses (it holds 1 to 599) stops the write, which says so.
+                File.WriteAllLines(second, new[] { lines[0], "600" + lines[0].Substring(lines[0].IndexOf(',')) });
+                bool failed = false;
+                UI.When("Write Batch Memory Failed", f => { failed = true; f.Close(); });
+                UI.Call(memory, "WriteBatchMemoryToDevice", second);
+                Assert.True(failed);
             }
             File.Delete(first);
             File.Delete(second);
+        }
+
+        [Fact]
+        public void ASettingTheDeviceDoesNotAnswerStopsTheReadAndTheWrite()
+        {
+            using (new StandInDevice())
+            using (MainForm form = OpenConnected())
+            {
+                UI.Click(form, "DeviceReadButton");
+                CubeTapeConfiguration config = CubeTapeConfiguration.GetCubeTapeConfiguration();
+                config.GetSettingsList().Insert(0, new CubeTapeSetting(99, "NotOnTheDevice"));
+                config.GetWorkflowTasksList()[0].Name = "Renamed";
+
+                UI.Answer("Read Setting Failed", DialogResult.Yes);
+                Assert.False(CubeTapeConfiguration.ReadFromDevice());
+                Assert.Equal("Renamed", config.GetWorkflowTasksList()[0].Name);
+
+                UI.Answer("Write Setting Failed", DialogResult.Cancel);
+                Assert.False(CubeTapeConfiguration.WriteToDevice());
+                var onDevice = new WorkflowTask(1);
+                Assert.True(ProtocolController.GetProtocolController().ReadWorkflowTask(ref onDevice));
+                Assert.Equal("Measure", onDevice.Name);
+            }
         }
 
         [Fact]

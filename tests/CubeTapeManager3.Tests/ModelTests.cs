@@ -35,6 +35,7 @@ namespace CubeTapeManager3.Tests
             Assert.Equal(560, rec.Height);
             Assert.Equal(3, rec.Pieces);
             Assert.Equal("12.35 kg", rec.Weight);
+            Assert.Equal(MeasureRecord.RecordHeader().Split(',').Length, rec.ToCSVString().TrimEnd(',').Split(',').Length);
 
             Assert.Equal(new DateTime(), new MeasureRecord("8,not a date,,,,,0,0,0,0,,").TimeStamp);
             Assert.Throws<IndexOutOfRangeException>(() => new MeasureRecord("9,20240305090702,Op1"));
@@ -54,6 +55,31 @@ namespace CubeTapeManager3.Tests
         }
 
         [Fact]
+        public void SettingsKeepToTheirFieldAndList()
+        {
+            var plain = new CubeTapeSetting(40, "Plain");   // INT8, no limits given
+            plain.SetValue(300);
+            Assert.Equal(255, plain.GetIntValue());
+
+            CubeTapeSetting serial = CubeTapeConfiguration.GetCubeTapeConfiguration().GetSetting("SerialNum");
+            serial.UpdateFromUIControl(new TextBox { Text = "CT99" });
+            Assert.Equal(2 + serial.Length, serial.BuildWriteRequest().MessageLength);   // type, id, whole field
+
+            CubeTapeSetting rtc = CubeTapeConfiguration.GetCubeTapeConfiguration().GetSetting("RTC");
+            rtc.SetValue("yesterday noon");
+            DateTime shown = DateTime.ParseExact(rtc.GetDisplayValue(), "dd MMM yy h:mm:ss tt", null);
+            Assert.InRange((DateTime.Now - shown).TotalSeconds, -5, 60);
+
+            var oneChoice = new CubeTapeSetting(41, "OneChoice", "", CubeTapeSetting.Attribute.INT8, new[] { "Only:1" });
+            var combo = new ComboBox();
+            var list = new ListBox();
+            oneChoice.ConfigureControl(combo, new ToolTip());
+            oneChoice.ConfigureControl(list, new ToolTip());
+            Assert.Equal(0, combo.SelectedIndex);
+            Assert.Equal(0, list.SelectedIndex);
+        }
+
+        [Fact]
         public void UnreadableConfigurationFileIsRefused()
         {
             string fname = Path.GetTempFileName();
@@ -61,8 +87,10 @@ namespace CubeTapeManager3.Tests
             bool warned = false;
             UI.When("Read Configuration File Failed", f => { warned = true; f.Close(); });
 
-            Assert.False(CubeTapeConfiguration.GetCubeTapeConfiguration().Load(fname));
+            CubeTapeConfiguration inUse = CubeTapeConfiguration.GetCubeTapeConfiguration();
+            Assert.False(inUse.Load(fname));
             Assert.True(warned);
+            Assert.Same(inUse, CubeTapeConfiguration.GetCubeTapeConfiguration());
             File.Delete(fname);
             Assert.True(CubeTapeConfiguration.GetCubeTapeConfiguration().Load(CubeTapeConfiguration.DefaultConfigFname));
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace CubeTapeManager3.Tests
@@ -60,7 +61,7 @@ namespace CubeTapeManager3.Tests
         }
 
         [Fact]
-        public void WhatTheDeviceDoesNotHoldIsAFailedRead()
+        public void WhatTheDeviceDoesNotHoldFails()
         {
             using (new StandInDevice())
             {
@@ -77,6 +78,9 @@ namespace CubeTapeManager3.Tests
                 string record;
                 Assert.False(prot.ReadMeasureRecord(500, out record));
                 Assert.Equal("Error:1", record);
+
+                var elevenTasks = Enumerable.Range(1, 11).Select(id => new WorkflowTask(id, WorkflowTemplate.TemplateID.Measure)).ToList();
+                Assert.False(prot.WriteWorkflowMenu(elevenTasks));
 
                 var alibi = new AlibiRecord();
                 int count = 0;

@@ -21,14 +21,16 @@ namespace CubeTapeManager3.Dialogs
 		/// </summary>
 		public static DialogResult ConfigureWorkflowTask( ref WorkflowTask task, List<DataFormatDefinition> dfd_list )
 		{
-			ConfigureWorkflow f = new ConfigureWorkflow( dfd_list );
-			f._Task = task;
-			DialogResult r = f.ShowDialog();
-			if ( r == DialogResult.OK )
+			using ( ConfigureWorkflow f = new ConfigureWorkflow( dfd_list ))
 			{
-				task = f._Task;
+				f._Task = task;
+				DialogResult r = f.ShowDialog();
+				if ( r == DialogResult.OK )
+				{
+					task = f._Task;
+				}
+				return r;
 			}
-			return r;
 		}
 
 		/// <summary>
@@ -83,13 +85,16 @@ namespace CubeTapeManager3.Dialogs
 		}
 
 		/// <summary>
-		/// Commits the current controls first, so the detail dialog works on them. The controls are
-		/// not reloaded from _Task afterwards.
+		/// Commits the current controls first, so the detail dialog works on them. On OK the
+		/// controls are reloaded from _Task, so OK here keeps the values edited there.
 		/// </summary>
 		private void ShowMoreButton_Click( object sender, EventArgs e )
 		{
 			ViewToModel( ref _Task );
-			WorkflowTaskDetail.ChangeWorkflowTaskDetail( ref _Task, _DataFormatDefinitions );
+			if ( WorkflowTaskDetail.ChangeWorkflowTaskDetail( ref _Task, _DataFormatDefinitions ) == DialogResult.OK )
+			{
+				ModelToView( _Task );
+			}
 		}
 
 		private void WorkflowTemplateComboBox_SelectedValueChanged( object sender, EventArgs e )
@@ -1106,10 +1111,9 @@ namespace CubeTapeManager3.Dialogs
 		private void CurrentDataFormatDefinition_ViewToModel( DataFormatDefinition dfd )
 		{
 			// OperatorID, DeviceID and the RTC fields are each kept as a pair: the field, then one
-			// SeparatorComma. New pairs go to the front. Removal takes the field and the entry
-			// after it, so a field that is the last entry makes RemoveRange throw
-			// ArgumentException. With an empty Format and all three boxes checked, the result is
-			// RTC_Full, comma, DeviceID, comma, OperatorID, comma.
+			// SeparatorComma. New pairs go to the front. Removal takes the field and the separator
+			// after it, if one follows (RemoveField). With an empty Format and all three boxes
+			// checked, the result is RTC_Full, comma, DeviceID, comma, OperatorID, comma.
 			int idx = dfd.Format.FindIndex( (item) => item == Field.OperatorID );
 			if ( OperatorIDCheckBox.Checked )
 			{
@@ -1123,7 +1127,7 @@ namespace CubeTapeManager3.Dialogs
 			{
 				if ( idx != -1 )
 				{
-					dfd.Format.RemoveRange( idx, 2 );
+					RemoveField( dfd.Format, idx );
 				}
 			}
 
@@ -1140,7 +1144,7 @@ namespace CubeTapeManager3.Dialogs
 			{
 				if ( idx != -1 )
 				{
-					dfd.Format.RemoveRange( idx, 2 );
+					RemoveField( dfd.Format, idx );
 				}
 			}
 
@@ -1169,17 +1173,17 @@ namespace CubeTapeManager3.Dialogs
 				idx = dfd.Format.FindIndex( (item) => item == Field.RTC_Full ); 
 				if ( idx != -1 )
 				{
-					dfd.Format.RemoveRange( idx, 2 );
+					RemoveField( dfd.Format, idx );
 				}
 				idx = dfd.Format.FindIndex( (item) => item == Field.RTC_Date ); 
 				if ( idx != -1 )
 				{
-					dfd.Format.RemoveRange( idx, 2 );
+					RemoveField( dfd.Format, idx );
 				}
 				idx = dfd.Format.FindIndex( (item) => item == Field.RTC_Time ); 
 				if ( idx != -1 )
 				{
-					dfd.Format.RemoveRange( idx, 2 );
+					RemoveField( dfd.Format, idx );
 				}
 			}
 
@@ -1191,6 +1195,16 @@ namespace CubeTapeManager3.Dialogs
 				DataFormatsComboBox.Items.Insert( idx, dfd );
 				DataFormatsComboBox.SelectedIndex = idx;
 			}
+		}
+
+		/// <summary>
+		/// Removes the field at idx and the separator after it; an entry that is not a separator
+		/// (a data field or the user's own text) stays.
+		/// </summary>
+		private static void RemoveField( List<Field> format, int idx )
+		{
+			bool separator = idx + 1 < format.Count && format[idx + 1] > Field.SeparatorFirst && format[idx + 1] < Field.SeparatorCustom;
+			format.RemoveRange( idx, separator ? 2 : 1 );
 		}
 
 		#endregion
