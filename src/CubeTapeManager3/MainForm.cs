@@ -267,7 +267,9 @@ namespace CubeTapeManager3
                 // Add them at the end, unless the page is there already (both switches, or a
                 // switch and the menu).
                 if (!ConfigureSettingsTabControl.TabPages.Contains(AdvancedTabPage))
+                {
                     ConfigureSettingsTabControl.TabPages.Add(AdvancedTabPage);
+                }
             }
             else
             {
@@ -294,7 +296,9 @@ namespace CubeTapeManager3
                 // and reconnect re-inserts the device pages after Connect, and that moves Advanced
                 // to the end. /restricted may have added it already.
                 if (!ConfigureSettingsTabControl.TabPages.Contains(AdvancedTabPage))
+                {
                     ConfigureSettingsTabControl.TabPages.Insert(ConfigureSettingsTabControl.TabPages.Count - 1, AdvancedTabPage);
+                }
 
             }
             else
