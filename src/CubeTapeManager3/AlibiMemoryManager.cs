@@ -10,7 +10,7 @@ namespace CubeTapeManager3 {
         private ProtocolController _prot_controller;
         private STXETX_Prot _prot_engine;
         //-----------------------------------------------------------------------
-        private static AlibiMemoryManager _singletion;
+        private static AlibiMemoryManager _singleton;
         //-----------------------------------------------------------------------
         private AlibiMemoryManager() {
             _prot_controller = ProtocolController.GetProtocolController();
@@ -19,12 +19,12 @@ namespace CubeTapeManager3 {
         //-----------------------------------------------------------------------
         public static AlibiMemoryManager GetAlibiMemoryManager() {
             // This lazy creation has no locking, so it assumes callers stay on the UI thread.
-            if(_singletion == null) { _singletion = new AlibiMemoryManager(); }
-            return _singletion;
+            if(_singleton == null) { _singleton = new AlibiMemoryManager(); }
+            return _singleton;
         }
         //-----------------------------------------------------------------------
         public void ReadAlibiMemory() {
-            string devname;
+            string fw_ver;
             string fname;
             string serno;
             Trace.WriteLine(ELRITRA.Convert.ToProdName("Reading ALIBI MEMORY from [ProductName] device."));
@@ -34,7 +34,7 @@ namespace CubeTapeManager3 {
             if(!_prot_engine.IsOpen()) {
                 // If the connection attempt fails, the method returns quietly with the wait cursor
                 // still set.
-                if(!_prot_controller.ConnectToDevice(out devname)) { return; }
+                if(!_prot_controller.ConnectToDevice(out fw_ver)) { return; }
             }
             serno = _prot_controller.ReadDeviceSerialNumber();
             fname = string.Format("{0} - Alibi-{1}.dat", serno, DateTime.Now.ToString("yyyyMMdd"));
@@ -120,7 +120,7 @@ namespace CubeTapeManager3 {
         }
         //-----------------------------------------------------------------------
         public void ReadBatchMemory(bool read_all) {
-            string devname;
+            string fw_ver;
             string fname;
             string serno;
             Trace.WriteLine(ELRITRA.Convert.ToProdName("Reading BATCH MEMORY from [ProductName] device."));
@@ -128,7 +128,7 @@ namespace CubeTapeManager3 {
             //Port open?
             if(_prot_controller.ReadFirmwareVersion() == "") { _prot_engine.Close(); }
             if(!_prot_engine.IsOpen()) {
-                if(!_prot_controller.ConnectToDevice(out devname)) { return; }
+                if(!_prot_controller.ConnectToDevice(out fw_ver)) { return; }
             }
             serno = _prot_controller.ReadDeviceSerialNumber();
             // The batch file name adds hours and minutes to the date, so several reads on the same
@@ -169,13 +169,13 @@ namespace CubeTapeManager3 {
         }
         //-----------------------------------------------------------------------
         public void WriteBatchMemory() {
-            string devname, fname;
+            string fw_ver, fname;
             Trace.WriteLine(ELRITRA.Convert.ToProdName("Writing BATCH MEMORY to [ProductName] device."));
             Cursor.Current = Cursors.WaitCursor; ;
             //Port open?
             if(_prot_controller.ReadFirmwareVersion() == "") { _prot_engine.Close(); }
             if(!_prot_engine.IsOpen()) {
-                if(!_prot_controller.ConnectToDevice(out devname)) { return; }
+                if(!_prot_controller.ConnectToDevice(out fw_ver)) { return; }
             }
             fname = "";
             if(GetFileName(ref fname, false)) {
@@ -188,7 +188,7 @@ namespace CubeTapeManager3 {
             // written. It becomes the device record counter, so a file whose records are out of
             // order leaves the counter at whatever record came last.
             ushort recs = 0;
-            ushort mmcnt = 0;
+            ushort mismatches = 0;
             bool failed = false;
             Cursor.Current = Cursors.WaitCursor;
             Trace.WriteLine(string.Format("Writing Batch MEMORY from {0} to device.", fname));
@@ -203,9 +203,9 @@ namespace CubeTapeManager3 {
                     // filler and never reach MeasureRecord.
                     if(csv.Length < 10) { continue; }
                     MeasureRecord mr = new MeasureRecord(csv);
-                    if(mr.Number == 0) { continue; }//The first line contains babels.
+                    if(mr.Number == 0) { continue; }//The first line contains labels.
                     recs = mr.Number;
-                    ProgressStatus.ProgressUpdate(recs, "", string.Format("Writing {0} ({1})", recs, mmcnt));
+                    ProgressStatus.ProgressUpdate(recs, "", string.Format("Writing {0} ({1})", recs, mismatches));
                     if(!_prot_controller.WriteMeasureRecord(ref mr)) {
                         failed = true;
                         break;
@@ -225,7 +225,7 @@ namespace CubeTapeManager3 {
                         Trace.WriteLine("Write:" + csv);
                         Trace.WriteLine("Read :" + reccsv);
                         Trace.Unindent();
-                        mmcnt += 1;
+                        mismatches += 1;
                     }
                 }
             }
@@ -245,7 +245,7 @@ namespace CubeTapeManager3 {
             _prot_controller.WriteSetting(setting);
 
             Trace.WriteLine(string.Format("WriteMeasureRecord: {0} write/read mismatch", recs));
-            Trace.WriteLine(string.Format("Writing Batch Memory Complete: {0} records, {1} mismatches(s).", recs, mmcnt));
+            Trace.WriteLine(string.Format("Writing Batch Memory Complete: {0} records, {1} mismatches(s).", recs, mismatches));
             MessageBox.Show(ELRITRA.Convert.ToProdName(string.Format("Batch Memory Write Complete.\r\n{0} records Written to the [ProductName].",recs)),
                 "Write Batch Memory", MessageBoxButtons.OK, MessageBoxIcon.Information);
 

@@ -13,7 +13,7 @@ namespace CubeTapeManager3 {
         public const int MaxBarcodeLength = 34;
         public const int MaxOperatorIDLength = 31;
         public const int MaxWeightLength = 15;
-        public const int MaxSysteLogMsgLength = 155;
+        public const int MaxSystemLogMsgLength = 155;
 
         public static int CurrentRecNum;
 

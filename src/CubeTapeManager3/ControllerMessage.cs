@@ -102,7 +102,7 @@ namespace CubeTapeManager3
         /// </summary>
         public bool DecodeResponse(out string response)
         {
-            bool fail = false;
+            bool success = false;
             response = "";
             // GetByte(2) peeks at a fixed offset. Each handler then reads the same byte again as
             // its first sequential read.
@@ -110,30 +110,28 @@ namespace CubeTapeManager3
             switch (type)
             {
             case MessageType.FirmwareVersionResponse:
-                fail = DecodeFirmwareVersionResponse(out response);
+                success = DecodeFirmwareVersionResponse(out response);
                 break;
-            // The Decode helpers return true on success, so here fail holds true when decoding
-            // worked, despite its name.
             case MessageType.WriteWorkflowMenuResponse:
-                fail = DecodeWriteWorkflowMenuResponse();
+                success = DecodeWriteWorkflowMenuResponse();
                 break;
             case MessageType.ClearAlibiAreaResponse:
-                fail = DecodeClearAlibiAreaResponse();
+                success = DecodeClearAlibiAreaResponse();
                 break;
             case MessageType.ClearBatchAreaResponse:
-                fail = DecodeClearBatchAreaResponse();
+                success = DecodeClearBatchAreaResponse();
                 break;
             case MessageType.ReadMeasRecordResponse:
-                fail = DecodeReadBatchRecordResponse(out response);
+                success = DecodeReadBatchRecordResponse(out response);
                 break;
             case MessageType.WriteMeasRecordResponse:
-                fail = DecodeWriteMeasRecordResponse();
+                success = DecodeWriteMeasRecordResponse();
                 break;
             default:
                 Trace.Assert(false, string.Format("DecodeResponse() Failed: Unexpected Message Type '{0}'", type));
                 break;
             }
-            return fail;
+            return success;
         }
 
         /// <summary>
@@ -142,15 +140,15 @@ namespace CubeTapeManager3
         /// </summary>
         public bool DecodeResponse(ref DataFormatDefinition response)
         {
-            bool fail = false;
+            bool success = false;
             MessageType type = (MessageType)_rx_pkt.GetByte(2);
             switch (type)
             {
             case MessageType.ReadDataFormatResponse:
-                fail = DecodeReadDataFormatResponse(ref response);
+                success = DecodeReadDataFormatResponse(ref response);
                 break;
             case MessageType.WriteDataFormatResponse:
-                fail = DecodeWriteDataFormatResponse(response);
+                success = DecodeWriteDataFormatResponse(response);
                 break;
             case MessageType.ReadSettingResponse:
             case MessageType.FirmwareVersionResponse:
@@ -158,7 +156,7 @@ namespace CubeTapeManager3
                 Trace.Assert(false, string.Format("DecodeResponse() Failed: Unexpected Message Type '{0}'", type));
                 break;
             }
-            return fail;
+            return success;
         }
 
         /// <summary>
@@ -166,7 +164,7 @@ namespace CubeTapeManager3
         /// </summary>
         public bool DecodeResponse(ref WorkflowTemplate response)
         {
-            bool fail = false;
+            bool success = false;
             MessageType type = (MessageType)_rx_pkt.GetByte(2);
             switch (type)
             {
@@ -174,7 +172,7 @@ namespace CubeTapeManager3
                 Trace.Assert(false, string.Format("DecodeResponse() Failed: Unexpected Message Type '{0}'", type));
                 break;
             }
-            return fail;
+            return success;
         }
 
         /// <summary>
@@ -183,15 +181,15 @@ namespace CubeTapeManager3
         /// </summary>
         public bool DecodeResponse(ref WorkflowTask response)
         {
-            bool fail = false;
+            bool success = false;
             MessageType type = (MessageType)_rx_pkt.GetByte(2);
             switch (type)
             {
                 case MessageType.ReadWorkflowTaskResponse:
-                fail = DecodeReadWorkflowTaskResponse(ref response);
+                success = DecodeReadWorkflowTaskResponse(ref response);
                 break;
             case MessageType.WriteWorkflowTaskResponse:
-                fail = DecodeWriteWorkflowTaskResponse(response);
+                success = DecodeWriteWorkflowTaskResponse(response);
                 break;
             case MessageType.ReadSettingResponse:
             case MessageType.ReadDataFormatResponse:
@@ -206,23 +204,23 @@ namespace CubeTapeManager3
                 Trace.Assert(false, string.Format("DecodeResponse() Failed: Unexpected Message Type '{0}'", type));
                 break;
             }
-            return fail;
+            return success;
         }
 
         public bool DecodeResponse(ref AlibiRecord response)
         {
-            bool fail = false;
+            bool success = false;
             MessageType type = (MessageType)_rx_pkt.GetByte(2);
             switch (type)
             {
             case MessageType.ReadAlibiRecordResponse:
-                fail = DecodeReadAlibiRecordResponse(ref response);
+                success = DecodeReadAlibiRecordResponse(ref response);
                 break;
             default:
                 Trace.Assert(false, string.Format("DecodeResponse() Failed: Unexpected Message Type '{0}'", type));
                 break;
             }
-            return fail;
+            return success;
         }
 
         /// <summary>
@@ -231,18 +229,18 @@ namespace CubeTapeManager3
         /// </summary>
         public bool DecodeResponse(ref MeasureRecord response)
         {
-            bool fail = false;
+            bool success = false;
             MessageType type = (MessageType)_rx_pkt.GetByte(2);
             switch (type)
             {
             case MessageType.ReadMeasRecordResponse:
-                fail = DecodeReadBatchRecordResponse(ref response);
+                success = DecodeReadBatchRecordResponse(ref response);
                 break;
             default:
                 Trace.Assert(false, string.Format("DecodeResponse() Failed: Unexpected Message Type '{0}'", type));
                 break;
             }
-            return fail;
+            return success;
         }
 
         #endregion
@@ -263,9 +261,8 @@ namespace CubeTapeManager3
         /// </summary>
         public bool DecodeGetStatusResponse()
         {
-            bool fail = false;
-            byte msg_id = _rx_pkt.GetByte();
-            return fail;
+            _rx_pkt.GetByte();
+            return false;
         }
         #endregion
 
@@ -283,7 +280,7 @@ namespace CubeTapeManager3
         public bool DecodeFirmwareVersionResponse(out string response)
         {
             response = "";
-            byte msg_id = _rx_pkt.GetByte();
+            _rx_pkt.GetByte();
             // The firmware reply is ASCII text ended by CR LF, and the two trailing bytes are left
             // unread. For example, a MessageLength of 10 yields 8 characters.
             for (int i = 0; i < _rx_pkt.MessageLength-2; i++)   //note len -2 to remove trailing crlf chars
@@ -431,13 +428,13 @@ namespace CubeTapeManager3
         #endregion
 
         #region Workflow Templates ------------------
-        public STXETX_TransmitPacket BuildReadWorkflowTemplate(byte workflow_tempate_id)
+        public STXETX_TransmitPacket BuildReadWorkflowTemplate(byte workflow_template_id)
         {
-            Trace.Assert(workflow_tempate_id < Capabilities.WorkflowTemplatesSupported);
+            Trace.Assert(workflow_template_id < Capabilities.WorkflowTemplatesSupported);
             // Template reads use the workflow task message code, and the id range is checked
             // against template capacity instead.
             _tx_pkt = new STXETX_TransmitPacket(MessageType.ReadWorkflowTask, 1);
-            _tx_pkt.Add((byte)workflow_tempate_id);
+            _tx_pkt.Add((byte)workflow_template_id);
             _tx_pkt.BuildFinished();
             return _tx_pkt;
         }
@@ -765,7 +762,7 @@ namespace CubeTapeManager3
             return true;
         }
 
-        private bool DecodeReadBatchRecordResponse(out string hex_string)
+        private bool DecodeReadBatchRecordResponse(out string csv_line)
         {
             bool error = false;
             StringBuilder sb = new StringBuilder(100);
@@ -783,7 +780,7 @@ namespace CubeTapeManager3
                 {
                     byte errorcode = _rx_pkt.GetByte();
                     Trace.WriteLine(string.Format("DecodeReadBatchRecordResponse() Error. Error:{0}", errorcode));
-                    hex_string = "Error:" + errorcode.ToString();
+                    csv_line = "Error:" + errorcode.ToString();
                     return false;
                 }
             }
@@ -820,7 +817,7 @@ namespace CubeTapeManager3
             if (error)
                 sb.AppendFormat("Error.");
 
-            hex_string = sb.ToString();
+            csv_line = sb.ToString();
             return !error;
         }
         #endregion

@@ -588,9 +588,9 @@ namespace CubeTapeManager3
 			}
 			else if ( ctl.GetType() == typeof(Label) )
 			{
-				Label ctl_tb = (Label)ctl;
+				Label ctl_lbl = (Label)ctl;
 
-                ctl_tb.Text = this.GetDisplayValue();
+                ctl_lbl.Text = this.GetDisplayValue();
 			}
 			else if ( ctl.GetType() == typeof(ListBox) )
 			{
@@ -639,9 +639,9 @@ namespace CubeTapeManager3
 			}
 			else if ( ctl.GetType() == typeof(Label) )
 			{
-				Label ctl_tb = (Label)ctl;
+				Label ctl_lbl = (Label)ctl;
 
-                ctl_tb.Text = GetDisplayValue();
+                ctl_lbl.Text = GetDisplayValue();
 			}
 			else if ( ctl.GetType() == typeof(ListBox) )
 			{

@@ -332,11 +332,11 @@ namespace CubeTapeManager3
                     // get the Setting
                     CubeTapeSetting setObj = config.GetSetting(tag);
                     // Every non-empty Tag must name a setting in the configuration; an unknown tag
-                    // goes to Program.InvaldConfiguration.
+                    // goes to Program.InvalidConfiguration.
                     if (setObj == null)
                     {
 
-                            Program.InvaldConfiguration();
+                            Program.InvalidConfiguration();
 
                     }
                     // ConfigureControl runs as the argument of Trace.Assert, and Trace.Assert
@@ -467,8 +467,8 @@ namespace CubeTapeManager3
             // Detection runs on the UI thread, so the wait cursor is the only feedback until it
             // returns.
             Cursor.Current = Cursors.WaitCursor;
-            String port;
-            bool ret = _prot_controller.ConnectToDevice(out port);
+            String fw_ver;
+            bool ret = _prot_controller.ConnectToDevice(out fw_ver);
             Cursor.Current = Cursors.Default;
             UpdateCommsSettings(ret);
 
@@ -505,10 +505,10 @@ namespace CubeTapeManager3
 
         private void DeviceReadButton_Click(object sender, EventArgs e)
         {
-            String port;
+            String fw_ver;
             // Each read reconnects first. On failure the device pages are hidden again and the
             // read is skipped.
-            if (!_prot_controller.ConnectToDevice(out port))
+            if (!_prot_controller.ConnectToDevice(out fw_ver))
             {
                 UpdateCommsSettings(false);
                 return;
@@ -526,8 +526,8 @@ namespace CubeTapeManager3
 
         private void DeviceWriteButton_Click(object sender, EventArgs e)
         {
-            String port;
-            if (!_prot_controller.ConnectToDevice(out port))
+            String fw_ver;
+            if (!_prot_controller.ConnectToDevice(out fw_ver))
             {
                 UpdateCommsSettings(false);
                 return;
@@ -540,7 +540,7 @@ namespace CubeTapeManager3
 
             // The clock stamp goes into the RTC box first, so it is gathered with the rest of the
             // UI and written with the settings.
-            UpdateConfiguirationFromUI();
+            UpdateConfigurationFromUI();
 
             bool ret = CubeTapeConfiguration.WriteToDevice(false);
             if (ret)
@@ -624,7 +624,7 @@ namespace CubeTapeManager3
             CubeTapeConfiguration config = CubeTapeConfiguration.GetCubeTapeConfiguration();
             // The UI is pushed into the configuration first, so edits not yet gathered are
             // included in the file.
-            UpdateConfiguirationFromUI();
+            UpdateConfigurationFromUI();
             config.Save(fName);
 
         }
@@ -656,7 +656,7 @@ namespace CubeTapeManager3
 
         }
 
-        private void UpdateConfiguirationFromUI()
+        private void UpdateConfigurationFromUI()
         {
             CubeTapeConfiguration config = CubeTapeConfiguration.GetCubeTapeConfiguration();
             // Only pages currently shown are read back. Settings on a removed page, such as

@@ -34,7 +34,7 @@ namespace CubeTapeManager3
 			DebugLogInit ();
 		}
 
-		public static void InvaldConfiguration ()
+		public static void InvalidConfiguration ()
 		{			
 			string caption = "Invalid Configuration";
 			MessageBox.Show ("Cannot continue.\n\nThe configuration appears to be Incompatible or Corrupt.\nPlease check that the Configuration File is the correct version.\n\nThe Application will now close.\n",

@@ -17,7 +17,7 @@ namespace CubeTapeManager3
         /// Lazy singleton with no locking; the first call must happen on one thread, or two
         /// instances could replace the shared static engine and configuration.
         /// </summary>
-        static private ProtocolController _singletion = null;
+        static private ProtocolController _singleton = null;
         static private ELRITRA.STXETX_Prot _prot_engine = null;
 
         private bool _responding;
@@ -33,12 +33,12 @@ namespace CubeTapeManager3
 
         public static ProtocolController GetProtocolController()
         {
-            if(_singletion == null)
+            if(_singleton == null)
             {
-                _singletion = new ProtocolController();
+                _singleton = new ProtocolController();
             }
 
-            return _singletion;
+            return _singleton;
         }
 
         public STXETX_Prot GetProtocolEngine()
@@ -527,10 +527,10 @@ namespace CubeTapeManager3
         }
 
         /// <summary>
-        /// Returns the raw record as a hex string for diagnostics. On a receive failure the out
-        /// value carries the packet dump prefixed with "RX Failed:" instead.
+        /// Returns the record as a comma-separated line of a batch file. On a receive failure the
+        /// out value carries the packet dump prefixed with "RX Failed:" instead.
         /// </summary>
-        public bool ReadMeasureRecord(ushort rec_num, out string hex_str)
+        public bool ReadMeasureRecord(ushort rec_num, out string csv_line)
         {
             bool result = false;
 
@@ -548,11 +548,11 @@ namespace CubeTapeManager3
             //Decode
             if (result)
             {
-                result = msg.DecodeResponse(out hex_str);
+                result = msg.DecodeResponse(out csv_line);
             }
             else
             {
-                hex_str = "RX Failed:" + rx_pkt.ToString();
+                csv_line = "RX Failed:" + rx_pkt.ToString();
             }
             
 

@@ -73,8 +73,8 @@ namespace CubeTapeManager3 {
             TemplateID = template.ID;
             Customisations = new List<KeyValuePair<WorkflowStep.Step, ushort>>();
             foreach (WorkflowStep step in template.Steps) {
-                KeyValuePair<WorkflowStep.Step, UInt16> ringu = new KeyValuePair<WorkflowStep.Step, UInt16>(step.ID, 0);
-                Customisations.Add(ringu);
+                KeyValuePair<WorkflowStep.Step, UInt16> customisation = new KeyValuePair<WorkflowStep.Step, UInt16>(step.ID, 0);
+                Customisations.Add(customisation);
             }
         }
 
@@ -85,8 +85,8 @@ namespace CubeTapeManager3 {
             s.AppendFormat("Name:'{0}' ", Name);
             s.AppendFormat("TemplateID:'{0}' ", TemplateID);
             s.AppendFormat("Customisation:\r\n\t");
-            foreach (var ringu in Customisations) {
-                s.Append(ringu.ToString());
+            foreach (var customisation in Customisations) {
+                s.Append(customisation.ToString());
                 s.Append("\r\n\t");
             }
             return s.ToString();

@@ -774,80 +774,79 @@ namespace CubeTapeManager3.Dialogs
 			// RecordOutput and SendFormatted therefore all get the same batch flag.
 			for ( int idx = 0; idx < task.Customisations.Count; idx++ )
 			{
-				ushort prev_customisation_value = 0;
-				KeyValuePair<WorkflowStep.Step,ushort> kvp_prev_customisation_value = task.Customisations[idx];
+				ushort customisation_value = 0;
 				KeyValuePair<WorkflowStep.Step,ushort> kvp_model =  task.Customisations[idx];
 
 				switch ( kvp_model.Key )
 				{
 				case WorkflowStep.Step.BarcodeRead:
-					prev_customisation_value = BarcodeRead_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = BarcodeRead_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.BarcodeDisplay:
-					prev_customisation_value = BarcodeDisplay_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = BarcodeDisplay_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.ScanMeasure:
-					prev_customisation_value = ScanMeasure_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = ScanMeasure_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.LengthMeasure:
 				case WorkflowStep.Step.WidthMeasure:
 				case WorkflowStep.Step.HeightMeasure:
-					prev_customisation_value = DimensionMeasure_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = DimensionMeasure_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.DimensionsReview:
-					prev_customisation_value = DimensionsReview_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = DimensionsReview_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.EnterQty:
-					prev_customisation_value = EnterQty_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = EnterQty_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.GetWeight:
-					prev_customisation_value = GetWeight_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = GetWeight_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.RecordComplete:
-					prev_customisation_value = RecordComplete_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = RecordComplete_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.RecordUpload:
-					prev_customisation_value = RecordOutput_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = RecordOutput_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.RecordHdrOutput:
-					prev_customisation_value = RecordOutput_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = RecordOutput_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.RecordOutput:
-					prev_customisation_value = RecordOutput_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = RecordOutput_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.SendFormatted:
-					prev_customisation_value = RecordOutput_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = RecordOutput_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.OperatorID:
-					prev_customisation_value = OperatorID_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = OperatorID_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.GetMAWB:
-					prev_customisation_value = GetMAWB_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = GetMAWB_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.DRAVARIOBarcodeRead:
-					prev_customisation_value = DRAVARIO_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = DRAVARIO_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.DRAVARIOBarcodeDisplay:
-					prev_customisation_value = DRAVARIO_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = DRAVARIO_ViewToModel( kvp_model );
 					break;
 
 				case WorkflowStep.Step.DRAVARIOVerify:
-					prev_customisation_value = DRAVARIO_ViewToModel( kvp_prev_customisation_value );
+					customisation_value = DRAVARIO_ViewToModel( kvp_model );
 					break;
 
 				default:
@@ -856,12 +855,12 @@ namespace CubeTapeManager3.Dialogs
 
 				}
 
-				Trace.WriteLine( string.Format( "ViewToModel: task:{0}-{1} step:{2} prev value:{3} new value:{4}", task.ID, task.Name, kvp_model.Key, kvp_model.Value, prev_customisation_value ));
+				Trace.WriteLine( string.Format( "ViewToModel: task:{0}-{1} step:{2} prev value:{3} new value:{4}", task.ID, task.Name, kvp_model.Key, kvp_model.Value, customisation_value ));
 				// KeyValuePair is immutable, so a changed entry is replaced at the same index. The
 				// count never changes, which keeps the index loop valid and the step order intact.
-				if ( prev_customisation_value != kvp_model.Value )
+				if ( customisation_value != kvp_model.Value )
 				{
-					KeyValuePair<WorkflowStep.Step,ushort> new_kvp = new KeyValuePair<WorkflowStep.Step, ushort>( kvp_model.Key, prev_customisation_value );
+					KeyValuePair<WorkflowStep.Step,ushort> new_kvp = new KeyValuePair<WorkflowStep.Step, ushort>( kvp_model.Key, customisation_value );
 					task.Customisations.RemoveAt( idx );
 					task.Customisations.Insert( idx, new_kvp );
 				}
@@ -878,12 +877,12 @@ namespace CubeTapeManager3.Dialogs
 		}
 		private ushort BarcodeRead_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
-			ushort prev_customisation_value = WorkflowStep.ScanCountMask;
+			ushort customisation_value = WorkflowStep.ScanCountMask;
 			if ( BarcodeCheckBox.Checked )
 			{
-				prev_customisation_value = (ushort) BarcodeNumberNumeric.Value;
+				customisation_value = (ushort) BarcodeNumberNumeric.Value;
 			}
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		private ushort BarcodeDisplay_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
@@ -891,7 +890,7 @@ namespace CubeTapeManager3.Dialogs
 			// This test takes any OutputDataSetMask bit as "format set", while the ModelToView
 			// side needs all of its bits.
 			bool dfd_id_set = (kvp.Value & WorkflowStep.OutputDataSetMask) != 0;
-			ushort prev_customisation_value = 0;
+			ushort customisation_value = 0;
 
 			if ( !BarcodeCheckBox.Checked )
 				return WorkflowStep.ScanCountMask;
@@ -903,7 +902,7 @@ namespace CubeTapeManager3.Dialogs
 
 			if ( BatchModeRadioButton.Checked )
 			{
-				prev_customisation_value |= WorkflowStep.RecordBatchMask;
+				customisation_value |= WorkflowStep.RecordBatchMask;
 			}
 
 			if ( dfd_id_set )
@@ -912,28 +911,28 @@ namespace CubeTapeManager3.Dialogs
 				// keeps the definition it already had. For a stored ID of 3 the result is
 				// OutputDataSetMask | 3. If no definition has that ID, dfd.ID throws
 				// NullReferenceException once the assertion has been passed.
-				byte dfd_idx = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
-				prev_customisation_value |= WorkflowStep.OutputDataSetMask;
-				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_idx );
+				byte dfd_id = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
+				customisation_value |= WorkflowStep.OutputDataSetMask;
+				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_id );
 				Trace.Assert( dfd != null );
-				Trace.Assert( dfd_idx == dfd.ID );
-				prev_customisation_value |= (ushort)dfd.ID;
+				Trace.Assert( dfd_id == dfd.ID );
+				customisation_value |= (ushort)dfd.ID;
 			}
 			else 
 			{
-				prev_customisation_value = (ushort) BarcodeNumberNumeric.Value;
+				customisation_value = (ushort) BarcodeNumberNumeric.Value;
 			}
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		private ushort ScanMeasure_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
-			ushort prev_customisation_value = WorkflowStep.ScanMeasureMask;
+			ushort customisation_value = WorkflowStep.ScanMeasureMask;
 			if ( BarcodeCheckBox.Checked )
 			{
-				prev_customisation_value = (ushort) BarcodeNumberNumeric.Value;
+				customisation_value = (ushort) BarcodeNumberNumeric.Value;
 			}
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		/// <summary>
@@ -942,27 +941,27 @@ namespace CubeTapeManager3.Dialogs
 		private ushort DimensionMeasure_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
 			Trace.Assert( kvp.Key == WorkflowStep.Step.LengthMeasure || kvp.Key == WorkflowStep.Step.WidthMeasure || kvp.Key == WorkflowStep.Step.HeightMeasure);
-			ushort prev_customisation_value = WorkflowStep.DimensionScanMask;
+			ushort customisation_value = WorkflowStep.DimensionScanMask;
 			if ( DimensionMeasureCheckBox.Checked )
 			{
-				prev_customisation_value = WorkflowStep.DimensionMeasureEnableMask;
+				customisation_value = WorkflowStep.DimensionMeasureEnableMask;
 			}
 
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		private ushort DimensionsReview_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
 			Trace.Assert( kvp.Key == WorkflowStep.Step.DimensionsReview );
 			bool dfd_id_set = (kvp.Value & WorkflowStep.OutputDataSetMask) != 0;
-			ushort prev_customisation_value = 0;
+			ushort customisation_value = 0;
 
 			// With dimensions unchecked, the result is DimensionScanMask alone. Volume, dim
 			// weight, confirm and any format ID are dropped.
 			if ( !DimensionMeasureCheckBox.Checked )
 			{
-				prev_customisation_value = WorkflowStep.DimensionScanMask;
-				return prev_customisation_value;
+				customisation_value = WorkflowStep.DimensionScanMask;
+				return customisation_value;
 			}
 
 			// A previous value equal to DimensionScanMask never carries a format ID.
@@ -971,84 +970,84 @@ namespace CubeTapeManager3.Dialogs
 
 			if ( VolumeCheckBox.Checked )
 			{
-				prev_customisation_value |= WorkflowStep.DimensionMeasureVolumeMask;
+				customisation_value |= WorkflowStep.DimensionMeasureVolumeMask;
 			}
 
 			if ( DimWeightCheckBox.Checked )
 			{
-				prev_customisation_value |= WorkflowStep.DimensionMeasureDimWeightMask;
+				customisation_value |= WorkflowStep.DimensionMeasureDimWeightMask;
 			}
 
 			if ( ConfirmDimensionsCheckBox.Checked )
 			{
-				prev_customisation_value |= WorkflowStep.DimensionMeasureConfirmMask;
+				customisation_value |= WorkflowStep.DimensionMeasureConfirmMask;
 			}
 
 			if ( dfd_id_set )
 			{
-				byte dfd_idx = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
-				prev_customisation_value |= WorkflowStep.OutputDataSetMask;
-				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_idx );
+				byte dfd_id = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
+				customisation_value |= WorkflowStep.OutputDataSetMask;
+				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_id );
 				Trace.Assert( dfd != null );
-				Trace.Assert( dfd_idx == dfd.ID );
-				prev_customisation_value |= (ushort)dfd.ID;
+				Trace.Assert( dfd_id == dfd.ID );
+				customisation_value |= (ushort)dfd.ID;
 			}
 
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		private ushort EnterQty_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
-			ushort prev_customisation_value = WorkflowStep.EnterQuantityMask;
+			ushort customisation_value = WorkflowStep.EnterQuantityMask;
 
 			if ( EnterQtyCheckBox.Checked )
 			{
-				prev_customisation_value = (ushort) EnterQtyNumeric.Value;
+				customisation_value = (ushort) EnterQtyNumeric.Value;
 			}
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		private ushort GetWeight_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
-			ushort prev_customisation_value = WorkflowStep.GetWeightMask;
+			ushort customisation_value = WorkflowStep.GetWeightMask;
 
 			if ( GetWeightCheckBox.Checked )
 			{
 				// This is the inverse of GetWeight_ModelToView: index 0 is stored as 1.
-				prev_customisation_value = (ushort) (GetWeightComboBox.SelectedIndex + 1);
+				customisation_value = (ushort) (GetWeightComboBox.SelectedIndex + 1);
 			}
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		private ushort RecordComplete_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
 			bool dfd_id_set = (kvp.Value & WorkflowStep.OutputDataSetMask) != 0;
-			ushort prev_customisation_value = 0;
+			ushort customisation_value = 0;
 
 			if ( BatchModeRadioButton.Checked )
 			{
-				prev_customisation_value |= WorkflowStep.RecordBatchMask;
+				customisation_value |= WorkflowStep.RecordBatchMask;
 			}
 
 			// Same rebuild as in BarcodeDisplay_ViewToModel: the stored ID is kept, and
 			// RecordBatchMask follows the radio buttons.
 			if ( dfd_id_set )
 			{
-				byte dfd_idx = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
-				prev_customisation_value |= WorkflowStep.OutputDataSetMask;
-				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_idx );
+				byte dfd_id = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
+				customisation_value |= WorkflowStep.OutputDataSetMask;
+				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_id );
 				Trace.Assert( dfd != null );
-				Trace.Assert( dfd_idx == dfd.ID );
-				prev_customisation_value |= (ushort)dfd.ID;
+				Trace.Assert( dfd_id == dfd.ID );
+				customisation_value |= (ushort)dfd.ID;
 			}
 
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		private ushort RecordOutput_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
 			bool dfd_id_set = (kvp.Value & WorkflowStep.OutputDataSetMask) != 0;
-			ushort prev_customisation_value = 0;
+			ushort customisation_value = 0;
 
 			Trace.Assert( kvp.Key == WorkflowStep.Step.RecordUpload
 				|| kvp.Key == WorkflowStep.Step.RecordHdrOutput
@@ -1057,20 +1056,20 @@ namespace CubeTapeManager3.Dialogs
 
 			if ( BatchModeRadioButton.Checked )
 			{
-				prev_customisation_value |= WorkflowStep.RecordBatchMask;
+				customisation_value |= WorkflowStep.RecordBatchMask;
 			}
 
 			if ( dfd_id_set )
 			{
-				byte dfd_idx = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
-				prev_customisation_value |= WorkflowStep.OutputDataSetMask;
-				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_idx );
+				byte dfd_id = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
+				customisation_value |= WorkflowStep.OutputDataSetMask;
+				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_id );
 				Trace.Assert( dfd != null );
-				Trace.Assert( dfd_idx == dfd.ID );
-				prev_customisation_value |= (ushort)dfd.ID;
+				Trace.Assert( dfd_id == dfd.ID );
+				customisation_value |= (ushort)dfd.ID;
 			}
 
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		/// <summary>
@@ -1080,24 +1079,24 @@ namespace CubeTapeManager3.Dialogs
 		private ushort OperatorID_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
 			Trace.Assert( kvp.Key == WorkflowStep.Step.OperatorID );
-			ushort prev_customisation_value = WorkflowStep.OperatorMask;
+			ushort customisation_value = WorkflowStep.OperatorMask;
 
 			if ( OperatorIDCheckBox.Checked )
 			{
-				prev_customisation_value = WorkflowStep.OperatorHasOperatorIDMask;
+				customisation_value = WorkflowStep.OperatorHasOperatorIDMask;
 			}
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		private ushort GetMAWB_ViewToModel( KeyValuePair<WorkflowStep.Step,ushort> kvp)
 		{
-			ushort prev_customisation_value = WorkflowStep.GetMAWBNoScanMask;
+			ushort customisation_value = WorkflowStep.GetMAWBNoScanMask;
 
 			if ( BarcodeCheckBox.Checked )
 			{
-				prev_customisation_value = (ushort) BarcodeNumberNumeric.Value;
+				customisation_value = (ushort) BarcodeNumberNumeric.Value;
 			}
-			return prev_customisation_value;
+			return customisation_value;
 		}
 
 		/// <summary>
