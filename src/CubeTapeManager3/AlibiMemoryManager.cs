@@ -171,7 +171,7 @@ namespace CubeTapeManager3 {
         public void WriteBatchMemory() {
             string fw_ver, fname;
             Trace.WriteLine(ELRITRA.Convert.ToProdName("Writing BATCH MEMORY to [ProductName] device."));
-            Cursor.Current = Cursors.WaitCursor; ;
+            Cursor.Current = Cursors.WaitCursor;
             //Port open?
             if(_prot_controller.ReadFirmwareVersion() == "") { _prot_engine.Close(); }
             if(!_prot_engine.IsOpen()) {

@@ -434,7 +434,7 @@ namespace CubeTapeManager3
             // Template reads use the workflow task message code, and the id range is checked
             // against template capacity instead.
             _tx_pkt = new STXETX_TransmitPacket(MessageType.ReadWorkflowTask, 1);
-            _tx_pkt.Add((byte)workflow_template_id);
+            _tx_pkt.Add(workflow_template_id);
             _tx_pkt.BuildFinished();
             return _tx_pkt;
         }
@@ -455,9 +455,6 @@ namespace CubeTapeManager3
         /// <returns></returns>
         public STXETX_TransmitPacket BuildWriteWorkflowTemplate(WorkflowTemplate wft)
         {
-            // This packet is never used.
-            STXETX_TransmitPacket pay = new STXETX_TransmitPacket(MessageType.WriteWorkflowTask, 0);
-
             Trace.Assert((int)wft.ID < Capabilities.WorkflowTemplatesSupported);
             // The layout is the id, then the padded name, then 40 pairs of step id and data format
             // index. Unused pairs are sent as 0x00 0x00.
@@ -563,8 +560,6 @@ namespace CubeTapeManager3
         /// <returns></returns>
         public STXETX_TransmitPacket BuildWriteWorkflowTask(WorkflowTask wft)
         {
-            STXETX_TransmitPacket pay = new STXETX_TransmitPacket(MessageType.WriteWorkflowTask, 0);
-
             // The layout is the id, 12 reserved zero bytes, the template id, then a byte step plus
             // ushort value for each customisation, closed by a zero step and a zero ushort. For
             // example, 2 customisations give 1+12+1+6+3 = 23 bytes.
@@ -853,7 +848,7 @@ namespace CubeTapeManager3
             _tx_pkt = new STXETX_TransmitPacket(MessageType.WriteMeasRecord, 250);
             // Record numbers must lie between 1 and 599.
             Trace.Assert(rec.Number != 0 && rec.Number < 600);
-            _tx_pkt.Add((ushort)rec.Number);
+            _tx_pkt.Add(rec.Number);
             // Stores the year as a single byte offset from 2000, so the year must be between 2000
             // and 2255.
             _tx_pkt.Add((byte)(rec.TimeStamp.Year-2000));
@@ -869,10 +864,10 @@ namespace CubeTapeManager3
             {
                 _tx_pkt.Add(rec.Barcode[i], Capabilities.BarcodeLength+1);
             }
-            _tx_pkt.Add((ushort)rec.Length);
-            _tx_pkt.Add((ushort)rec.Width);
-            _tx_pkt.Add((ushort)rec.Height);
-            _tx_pkt.Add((ushort)rec.Pieces);
+            _tx_pkt.Add(rec.Length);
+            _tx_pkt.Add(rec.Width);
+            _tx_pkt.Add(rec.Height);
+            _tx_pkt.Add(rec.Pieces);
             _tx_pkt.Add(rec.Weight, Capabilities.WeightLength+1);
             _tx_pkt.BuildFinished();
             return _tx_pkt;

@@ -340,7 +340,7 @@ namespace CubeTapeManager3
 		#region STX/ETX Packets
 		public ELRITRA.STXETX_TransmitPacket BuildReadRequest()
 		{
-			ELRITRA.STXETX_TransmitPacket req = new ELRITRA.STXETX_TransmitPacket(ControllerMessage.MessageType.ReadSetting, (byte)1);
+			ELRITRA.STXETX_TransmitPacket req = new ELRITRA.STXETX_TransmitPacket(ControllerMessage.MessageType.ReadSetting, 1);
 			req.Add((byte)this.ID);
 			req.BuildFinished();
 
@@ -349,7 +349,7 @@ namespace CubeTapeManager3
 
 		public ELRITRA.STXETX_TransmitPacket BuildWriteRequest()
 		{
-			ELRITRA.STXETX_TransmitPacket req = new ELRITRA.STXETX_TransmitPacket(ControllerMessage.MessageType.WriteSetting, (byte)250);
+			ELRITRA.STXETX_TransmitPacket req = new ELRITRA.STXETX_TransmitPacket(ControllerMessage.MessageType.WriteSetting, 250);
 			req.Add((byte)this.ID);
 			add_value(ref req);
 			req.BuildFinished();
@@ -384,7 +384,7 @@ namespace CubeTapeManager3
 						// fewer bytes than Length.
 						if ( byte.TryParse(s, out val8 ) )
 						{
-							pkt.Add((byte)val8);
+							pkt.Add(val8);
 							length += 1;
 						}
 					}
@@ -414,7 +414,7 @@ namespace CubeTapeManager3
 					{
 						if ( ushort.TryParse( s, out val16 ) )
 						{
-							pkt.Add((ushort)val16);
+							pkt.Add(val16);
 							length += 2;
 						}
 					}
@@ -424,7 +424,7 @@ namespace CubeTapeManager3
 					{
 						if ( uint.TryParse( s, out val32 ) )
 						{ 
-							pkt.Add((uint)val32);
+							pkt.Add(val32);
 							length += 4;
 						}
 					}
@@ -446,7 +446,7 @@ namespace CubeTapeManager3
 					for ( int i = 0; i < text.Length; i++ )
 					{
 						byte val = (byte)text[i];
-						pkt.Add((byte)val);
+						pkt.Add(val);
 						length += 1;
 					}
 					break;
@@ -486,7 +486,6 @@ namespace CubeTapeManager3
 		{
 			string readback = "";
 
-			byte total_length = rx_pkt.GetByte(3);
 			byte setting_index = rx_pkt.GetByte(4);
 			Trace.Assert(this.ID == setting_index);
 
@@ -559,7 +558,6 @@ namespace CubeTapeManager3
 
 		private bool DecodeWriteSettingResponse( ELRITRA.STXETX_ReceivePacket rx_pkt )
 		{
-			byte length = rx_pkt.GetByte(3);
 			byte setting_index = rx_pkt.GetByte(4);
 			Trace.Assert(this.ID == setting_index);
 

@@ -203,7 +203,7 @@ namespace CubeTapeManager3 {
         public static DataFormatDefinition DeepCopy(DataFormatDefinition objectToClone) {
             // Copies the list so edits to the copy leave the source's Format untouched; Field
             // values are enums, so a shallow element copy suffices.
-            var tmp = new DataFormatDefinition((int)objectToClone.ID);
+            var tmp = new DataFormatDefinition(objectToClone.ID);
             tmp.Format = new List<Field>();
             foreach (Field f in objectToClone.Format) {
                 tmp.Format.Add(f);

@@ -159,7 +159,6 @@ namespace CubeTapeManager3
             if (lv.SelectedItems.Count > 0)
             {
                 ListViewItem lvi = lv.SelectedItems[0];
-                var settingsList = _CubeTapeConfiguration.GetSettingsList();
                 string key = lvi.SubItems[1].Text;
                 CubeTapeSetting cfg_setting = _CubeTapeConfiguration.GetSetting(key);
                 System.Diagnostics.Trace.Assert(cfg_setting != null);

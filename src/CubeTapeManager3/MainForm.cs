@@ -2347,7 +2347,6 @@ namespace CubeTapeManager3
         {
             ListBox box = (ListBox)sender;
             if (box.SelectedItem == null) return;
-            WorkflowTask selectedTask = (WorkflowTask)box.SelectedItem;
 
         }
 

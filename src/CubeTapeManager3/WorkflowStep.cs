@@ -118,7 +118,7 @@ namespace CubeTapeManager3
             set
             {
                 // truncate incoming string
-                _Name = value.Trim(new char[] { '\0', 'ÿ', ' ', '\r', '\n' }); ;
+                _Name = value.Trim(new char[] { '\0', 'ÿ', ' ', '\r', '\n' });
                 // Names are stripped of trailing fill and blank characters, then cut to 16
                 // characters, so a description longer than that is truncated when used as the
                 // default name.

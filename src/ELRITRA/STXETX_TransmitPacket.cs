@@ -117,7 +117,7 @@ namespace ELRITRA
             }
 
             // calculate crc from source, length byte + message msg_id, msg data
-            _pkt_crc.Calculate(_pkt_buff, (byte)1, length + 1);
+            _pkt_crc.Calculate(_pkt_buff, 1, length + 1);
 
             _pkt_buff[length + 2] = _pkt_crc.high_byte;
             _pkt_buff[length + 3] = _pkt_crc.low_byte;

@@ -622,7 +622,6 @@ namespace CubeTapeManager3.Dialogs
 			{
 				DimensionMeasureCheckBox.Checked = true;
 				// Each flag needs all the bits of its mask to be set.
-				bool dfd_id_set = (kvp.Value & WorkflowStep.OutputDataSetMask) == WorkflowStep.OutputDataSetMask;
 				bool volume_checked = (kvp.Value & WorkflowStep.DimensionMeasureVolumeMask) == WorkflowStep.DimensionMeasureVolumeMask;
 				bool dimweight_checked = (kvp.Value & WorkflowStep.DimensionMeasureDimWeightMask) == WorkflowStep.DimensionMeasureDimWeightMask;
 				bool confirm_dimensions_checked = (kvp.Value & WorkflowStep.DimensionMeasureConfirmMask) == WorkflowStep.DimensionMeasureConfirmMask;
@@ -666,7 +665,6 @@ namespace CubeTapeManager3.Dialogs
 			Trace.Assert( kvp.Key == WorkflowStep.Step.RecordComplete );
 			Trace.Assert( kvp.Value != WorkflowStep.RecordWeighMeasureReadNoScanMask );
 
-			bool dfd_id_set = (kvp.Value & WorkflowStep.OutputDataSetMask) == WorkflowStep.OutputDataSetMask;
 			bool batch_mode_set = (kvp.Value & WorkflowStep.RecordBatchMask) == WorkflowStep.RecordBatchMask;
 
 			// The two radio buttons are set together, so exactly one of them is checked.
@@ -683,7 +681,6 @@ namespace CubeTapeManager3.Dialogs
 
 			Trace.Assert( kvp.Value != WorkflowStep.RecordWeighMeasureReadNoScanMask );
 
-			bool dfd_id_set = (kvp.Value & WorkflowStep.OutputDataSetMask) == WorkflowStep.OutputDataSetMask;
 			bool batch_mode_set = (kvp.Value & WorkflowStep.RecordBatchMask) == WorkflowStep.RecordBatchMask;
 
 			BatchModeRadioButton.Checked = batch_mode_set;
@@ -699,7 +696,6 @@ namespace CubeTapeManager3.Dialogs
 
 			Trace.Assert( kvp.Value != WorkflowStep.DRAVARIOScanMask );
 
-			bool dfd_id_set = (kvp.Value & WorkflowStep.OutputDataSetMask) == WorkflowStep.OutputDataSetMask;
 			bool batch_mode_set = (kvp.Value & WorkflowStep.RecordBatchMask) == WorkflowStep.RecordBatchMask;
 
 			BatchModeRadioButton.Checked = batch_mode_set;
@@ -911,12 +907,12 @@ namespace CubeTapeManager3.Dialogs
 				// keeps the definition it already had. For a stored ID of 3 the result is
 				// OutputDataSetMask | 3. If no definition has that ID, dfd.ID throws
 				// NullReferenceException once the assertion has been passed.
-				byte dfd_id = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
+				byte dfd_id = (byte) (kvp.Value & WorkflowStep.ProgramIDMask);
 				customisation_value |= WorkflowStep.OutputDataSetMask;
 				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_id );
 				Trace.Assert( dfd != null );
 				Trace.Assert( dfd_id == dfd.ID );
-				customisation_value |= (ushort)dfd.ID;
+				customisation_value |= dfd.ID;
 			}
 			else 
 			{
@@ -985,12 +981,12 @@ namespace CubeTapeManager3.Dialogs
 
 			if ( dfd_id_set )
 			{
-				byte dfd_id = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
+				byte dfd_id = (byte) (kvp.Value & WorkflowStep.ProgramIDMask);
 				customisation_value |= WorkflowStep.OutputDataSetMask;
 				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_id );
 				Trace.Assert( dfd != null );
 				Trace.Assert( dfd_id == dfd.ID );
-				customisation_value |= (ushort)dfd.ID;
+				customisation_value |= dfd.ID;
 			}
 
 			return customisation_value;
@@ -1033,12 +1029,12 @@ namespace CubeTapeManager3.Dialogs
 			// RecordBatchMask follows the radio buttons.
 			if ( dfd_id_set )
 			{
-				byte dfd_id = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
+				byte dfd_id = (byte) (kvp.Value & WorkflowStep.ProgramIDMask);
 				customisation_value |= WorkflowStep.OutputDataSetMask;
 				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_id );
 				Trace.Assert( dfd != null );
 				Trace.Assert( dfd_id == dfd.ID );
-				customisation_value |= (ushort)dfd.ID;
+				customisation_value |= dfd.ID;
 			}
 
 			return customisation_value;
@@ -1061,12 +1057,12 @@ namespace CubeTapeManager3.Dialogs
 
 			if ( dfd_id_set )
 			{
-				byte dfd_id = (byte) (kvp.Value & ((ushort)WorkflowStep.ProgramIDMask));
+				byte dfd_id = (byte) (kvp.Value & WorkflowStep.ProgramIDMask);
 				customisation_value |= WorkflowStep.OutputDataSetMask;
 				DataFormatDefinition dfd = _DataFormatDefinitions.Find(item => item.ID == dfd_id );
 				Trace.Assert( dfd != null );
 				Trace.Assert( dfd_id == dfd.ID );
-				customisation_value |= (ushort)dfd.ID;
+				customisation_value |= dfd.ID;
 			}
 
 			return customisation_value;
