@@ -150,7 +150,7 @@ namespace CubeTapeManager3 {
                 // Record numbers run 1 to 600. With read_all set, a failed read does not stop the
                 // loop, so all 600 slots are visited and whatever csv came back is written to the
                 // file.
-                for(recs = 1; recs < 601; ++recs) {
+                for(recs = 1; recs <= MeasureRecord.MaxBatchRecords; ++recs) {
                     string csv;
                     if(!_prot_controller.ReadMeasureRecord(recs, out csv) && !read_all) {
                         break;

@@ -337,7 +337,7 @@ namespace CubeTapeManager3
         public STXETX_TransmitPacket BuildReadDataFormat(byte dataformat_id)
         {
             // Data format ids run from 0 to 19.
-            Trace.Assert(dataformat_id < 20);
+            Trace.Assert(dataformat_id < DataFormatDefinition.MaxFormatDefinitions);
             _tx_pkt = new STXETX_TransmitPacket(MessageType.ReadDataFormat, 1);
             _tx_pkt.Add(dataformat_id);
             _tx_pkt.BuildFinished();
@@ -346,14 +346,14 @@ namespace CubeTapeManager3
 
         public STXETX_TransmitPacket BuildWriteDataFormat(DataFormatDefinition dataformat)
         {
-            Trace.Assert(dataformat.ID < 20);
+            Trace.Assert(dataformat.ID < DataFormatDefinition.MaxFormatDefinitions);
             // The body is the id followed by exactly 40 field bytes. Formats shorter than 40 are
             // padded with 0x00, and entries past 40 are dropped.
             _tx_pkt = new STXETX_TransmitPacket(MessageType.WriteDataFormat, 250);
             _tx_pkt.Add(dataformat.ID);
             
             //for each field in the format string
-            for (int i = 0; i < 40; i++)
+            for (int i = 0; i < DataFormatDefinition.MaxFormatLength; i++)
             {
                 byte b = 0x00;  //No Data
                 if (i < dataformat.Format.Count)
@@ -379,11 +379,11 @@ namespace CubeTapeManager3
                 return false;
             }
             Trace.Assert(id == dataformat.ID);
-            Trace.Assert(dataformat.ID < 20);
+            Trace.Assert(dataformat.ID < DataFormatDefinition.MaxFormatDefinitions);
 
             // Three header bytes are excluded from the count, and at most 40 field bytes are read.
             int len = _rx_pkt.MessageLength - 3;
-            Trace.Assert(len <= 40);
+            Trace.Assert(len <= DataFormatDefinition.MaxFormatLength);
             //each field in the format string
             for (int i = 0; i < len; i++)
             {
@@ -791,9 +791,7 @@ namespace CubeTapeManager3
             sb.Append(_rx_pkt.GetString(Capabilities.OperatorIDLength+1)); //Operator ID
             sb.Append(",");
 
-            // The barcode count is fixed at 3 here, whereas the typed decoder uses MaxBarcodeIDs.
-            // The two must agree for the reads that follow to stay aligned.
-            for (int i = 0; i < 3; i++) //Barcode IDs
+            for (int i = 0; i < Capabilities.MaxBarcodeIDs; i++) //Barcode IDs
             {
                 sb.Append(_rx_pkt.GetString(Capabilities.BarcodeLength+1));
                 sb.Append(",");
@@ -847,7 +845,7 @@ namespace CubeTapeManager3
         {
             _tx_pkt = new STXETX_TransmitPacket(MessageType.WriteMeasRecord, 250);
             // Record numbers must lie between 1 and 599.
-            Trace.Assert(rec.Number != 0 && rec.Number < 600);
+            Trace.Assert(rec.Number != 0 && rec.Number < MeasureRecord.MaxBatchRecords);
             _tx_pkt.Add(rec.Number);
             // Stores the year as a single byte offset from 2000, so the year must be between 2000
             // and 2255.
@@ -937,7 +935,7 @@ namespace CubeTapeManager3
             // fields.
             if (rec.RecordType == WorkflowTemplate.TemplateID.System)
             {
-                rec.SysLogMsg = _rx_pkt.GetString(155); //155 bytes of a message string
+                rec.SysLogMsg = _rx_pkt.GetString(AlibiRecord.MaxSystemLogMsgLength);
                 return true;
             }
             rec.OperatorID = _rx_pkt.GetString(Capabilities.OperatorIDLength+1);

@@ -528,7 +528,7 @@ namespace CubeTapeManager3
             wt_list.Clear(); // clear
             // Slots 1 to 10 are read, stopping at the first slot whose template is None. A gap
             // therefore hides every later task.
-            for (byte i = 1; i <= 10; i++) // read up to max# workflow tasks
+            for (byte i = 1; i <= WorkflowTask.MaxWorkflowTasks; i++) // read up to max# workflow tasks
             {
                 WorkflowTask wt = new WorkflowTask(i);
                 // The protocol result is not checked. A failed read is indistinguishable from an
@@ -660,7 +660,7 @@ namespace CubeTapeManager3
             ProgressStatus.ProgressUpdate(60, "Reading Data Formats", " ");
             dfd_list.Clear();
             // Slots 1 to 20 are read, and the first definition with an empty Format ends the scan.
-            for (byte i = 1; i <= 20; i++) // read up to 20 data format definitions until we find one that doesn't exist
+            for (byte i = 1; i <= DataFormatDefinition.MaxFormatDefinitions; i++) // read up to 20 data format definitions until we find one that doesn't exist
             {
 
                 DataFormatDefinition dfd = new DataFormatDefinition(i);

@@ -36,7 +36,7 @@ namespace CubeTapeManager3 {
                 TimeStamp = new DateTime();
             }
             OperatorID = parts[2];
-            Barcode = new string[3];
+            Barcode = new string[MaxBarcodes];
             Barcode[0] = parts[3];
             Barcode[1] = parts[4];
             Barcode[2] = parts[5];
