@@ -20,9 +20,9 @@ namespace CubeTapeManager3 {
         public const int MaxFormatDefinitions = 20;
         public const int MaxFormatLength = 40;
 
-        // maximum length allowed for the user's seperator characters between fields
+        // maximum length allowed for the user's separator characters between fields
         // (between the start/end tags)
-        public const int MaxCustomFieldSeperatorLength = 20;
+        public const int MaxCustomFieldSeparatorLength = 20;
 
         [DataMember]
         public byte ID;

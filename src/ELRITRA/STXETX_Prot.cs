@@ -26,9 +26,9 @@ namespace ELRITRA
         /// <summary>
         /// Lazy creation with no locking, so the first call should come from a single thread.
         /// </summary>
-        public static ELRITRA.STXETX_Prot GetProt()
+        public static STXETX_Prot GetProt()
         {
-            if (_prot == null) _prot = new ELRITRA.STXETX_Prot();
+            if (_prot == null) _prot = new STXETX_Prot();
             return _prot;
         }
 

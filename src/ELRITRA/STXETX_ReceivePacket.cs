@@ -65,7 +65,7 @@ namespace ELRITRA
                     // reach the buffer.
                     Init();
                     _pkt_buff[_pkt_idx++]= data;
-                    _pkt_state=ELRITRA.STXETX_ReceivePacket.ReceivePacketState.WaitMessageLen;
+                    _pkt_state=ReceivePacketState.WaitMessageLen;
                     break;
                     
                 case ReceivePacketState.WaitMessageLen:

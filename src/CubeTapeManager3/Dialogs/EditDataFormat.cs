@@ -56,7 +56,7 @@ namespace CubeTapeManager3.Dialogs
 				SeparatorComboBox.Items.Add( f.ToDescriptionString() );
 			DataFieldComboBox.SelectedIndex = 0;
 			SeparatorComboBox.SelectedIndex = 0;
-			CustomTextBox.MaxLength = DataFormatDefinition.MaxCustomFieldSeperatorLength;
+			CustomTextBox.MaxLength = DataFormatDefinition.MaxCustomFieldSeparatorLength;
 
 			ModelToView();
 		}
@@ -79,7 +79,7 @@ namespace CubeTapeManager3.Dialogs
 
 		private void AddTextButton_Click( object sender, EventArgs e )
 		{
-			// The box's MaxLength already keeps the text within MaxCustomFieldSeperatorLength.
+			// The box's MaxLength already keeps the text within MaxCustomFieldSeparatorLength.
 			string text = CustomTextBox.Text;
 			if ( text.Length == 0 )
 				return;
