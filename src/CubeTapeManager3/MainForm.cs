@@ -2345,9 +2345,6 @@ namespace CubeTapeManager3
 
         private void WorkflowTasksListBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ListBox box = (ListBox)sender;
-            if (box.SelectedItem == null) return;
-
         }
 
         private void WorkflowTasksListBox_DoubleClick(object sender, EventArgs e)
